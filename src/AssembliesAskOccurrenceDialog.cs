@@ -110,7 +110,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// The base runs first; the answer type is set afterwards.
 			base.OnAccepted( e );
 
-			answerType = UserAnswerType.Accepted;
+			answerType = UserAnswerType.Yes;
 		}
 
 		protected override void NotifyPreviousRaw()

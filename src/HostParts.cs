@@ -5,7 +5,6 @@ using ZalsaNia.Cad.Design.DB.Materials.Documents;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.Automating.Host.Exceptions;
-using ZalsaNia.Kernel.G;
 using ZalsaNia.Kernel.TX.Documents;
 
 namespace ZalsaNia.Cad.Design.Automating.Host

@@ -10,11 +10,8 @@ using ZalsaNia.Kernel.DB.D3;
 using ZalsaNia.Kernel.DB.D3.Shapes;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
-using ZalsaNia.Kernel.DB.Hierarchy;
 using ZalsaNia.Kernel.DB.Operations;
 using ZalsaNia.Kernel.DB.Parameters;
-using ZalsaNia.Kernel.DB.Selections;
-using ZalsaNia.Kernel.DB.SelectionConditions;
 
 using ZalsaNia.Kernel.SX.Protection;
 

@@ -15,8 +15,6 @@ using ZalsaNia.Kernel.Automating.Host.Exceptions;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Kernel.TX.Pdm;
 using ZalsaNia.Kernel.DB.Parameters;
-using ZalsaNia.Kernel.TX.Tolerances;
-using ZalsaNia.Kernel.SX.Collections.Generic;
 using ZalsaNia.Kernel.TX.Documents;
 #pragma warning disable 1591
 

@@ -47,6 +47,11 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		}
 
 		/// <summary>
+		/// Licence modules that allow kinematics, checked as one.
+		/// </summary>
+		public static ZalsaNia.Kernel.SX.Protection.LicenseModule KinematicsAllowedModules => ZalsaNia.Kernel.SX.Protection.LicenseModule.Kinematics | ZalsaNia.Kernel.SX.Protection.LicenseModule.Flexibles;
+
+		/// <summary>
 		/// Ends the gateway.
 		/// </summary>
 		public static void End()

@@ -1,0 +1,51 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Analysis.
+using System;
+using ZalsaNia.Kernel.DB.D3;
+using ZalsaNia.Kernel.DB.D3.Frames;
+using ZalsaNia.Kernel.DB.D3.Points;
+using ZalsaNia.Kernel.DB.Operations;
+
+namespace ZalsaNia.Cad.Design.DB.Analysis
+{
+  public class PartEnclosingBoxManagementOperation : Operation
+  {
+    public PartEnclosingBoxManagementOperation( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
+      : base( inDocument, inFlags )
+    {
+    }
+
+    public bool IsBoxManaged { get; set; }
+
+    public bool IsBoxAutomatic { get; set; }
+
+    public SmartFrame AlignmentBoxFrame { get; set; }
+
+    public SmartFrame ManualBoxFrame { get; set; }
+
+    public ZalsaNia.Kernel.DB.Parameters.SmartReal ManualBoxXSize { get; set; }
+
+    public ZalsaNia.Kernel.DB.Parameters.SmartReal ManualBoxYSize { get; set; }
+
+    public ZalsaNia.Kernel.DB.Parameters.SmartReal ManualBoxZSize { get; set; }
+  }
+
+  public class PartEnclosingCylinderManagementOperation : Operation
+  {
+    public PartEnclosingCylinderManagementOperation( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
+      : base( inDocument, inFlags )
+    {
+    }
+
+    public bool IsManaged { get; set; }
+
+    public bool IsAutomatic { get; set; }
+
+    public SmartAxis ManualAxis { get; set; }
+
+    public SmartPoint ManualCenter { get; set; }
+
+    public ZalsaNia.Kernel.DB.Parameters.SmartReal ManualDiameter { get; set; }
+
+    public ZalsaNia.Kernel.DB.Parameters.SmartReal ManualLength { get; set; }
+  }
+}

@@ -1,0 +1,51 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Inclusion.
+using System;
+using ZalsaNia.Cad.Design.DB;
+using ZalsaNia.Cad.Design.DB.Documents;
+using ZalsaNia.Kernel.Automating;
+using ZalsaNia.Kernel.DB.Documents;
+using ZalsaNia.Kernel.DB.Entities;
+using ZalsaNia.Kernel.DB.Families;
+using ZalsaNia.Kernel.DB.Families.Documents;
+using ZalsaNia.Kernel.DB.Operations;
+
+namespace ZalsaNia.Cad.Design.DB.Inclusion
+{
+  public class InclusionOperation : Operation
+  {
+    public InclusionOperation( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
+      : base( inDocument, inFlags )
+    {
+    }
+
+    public Document DefinitionDocument { get; set; }
+
+    public Entity Occurrence { get; set; }
+
+    public InstanceMaker InstanceMaker { get; set; }
+
+    public DesignDocument Document { get; set; }
+
+    public FamilyDocument FamilyDocument { get; set; }
+
+    public bool IsAlive { get; set; }
+
+    public AssemblyEntity AssemblyOccurrence { get; set; }
+
+    public void TransformInclusionPosition(Transform3D inTransform, bool inFlag)
+    {
+      throw new NotImplementedException();
+  
+  }
+
+    public void Redirect(DesignDocument inDefinition)
+    {
+      throw new NotImplementedException();
+    }
+
+    public void Redirect(DesignDocument inDefinition, InstanceMaker inMaker)
+    {
+      throw new NotImplementedException();
+    }
+  }
+}

@@ -1,0 +1,46 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding.
+using System;
+using ZalsaNia.Cad.Design.DB.Representations;
+using ZalsaNia.Cad.Design.DB.SheetMetal.Documents;
+using ZalsaNia.Kernel.DB.D3.Shapes;
+using ZalsaNia.Kernel.DB.Documents;
+using ZalsaNia.Kernel.DB.Families;
+using ZalsaNia.Kernel.DB.Operations;
+
+namespace ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding
+{
+  public class IncludePartToUnfoldOperation : Operation
+  {
+    public IncludePartToUnfoldOperation(UnfoldingDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    {
+  
+  }
+
+    public static ZalsaNia.Kernel.SX.Collections.Generic.List<ShapeEntity> GetAllSheetMetalShapesInRepresentation(RepresentationEntity inRepresentation)
+    {
+      throw new NotImplementedException();
+    }
+
+    public Document DefinitionDocument { get; set; }
+
+    public RepresentationEntity Representation { get; set; }
+
+    public ShapeEntity Shape { get; set; }
+
+    public void SetInstanceMaker()
+    {
+      throw new NotImplementedException();
+    }
+
+    public InstanceMaker InstanceMaker { get; set; }
+
+    public bool IsCreated { get; set; }
+
+    public void CreateAsFirstOperationInModelingStage()
+    {
+      throw new NotImplementedException();
+    }
+
+    public bool NeedsExecuting { get; set; }
+  }
+}

@@ -1,0 +1,28 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Families.Parameters.
+using System;
+using ZalsaNia.Kernel.DB.Families.Documents;
+
+namespace ZalsaNia.Kernel.DB.Families.Parameters
+{
+  public class BasicSmartCode : SmartCode
+  {
+    public BasicSmartCode(object inOwner, string inCode)
+    {
+    }
+  }
+
+  public class DependenceBasicSmartFamily : SmartFamily
+  {
+    public DependenceBasicSmartFamily(object inOwner, FamilyDocument inFamily)
+    {
+    }
+  }
+
+  public class SmartCode
+  {
+  }
+
+  public class SmartFamily
+  {
+  }
+}

@@ -1,0 +1,12 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.
+using System;
+
+namespace ZalsaNia.Kernel.DB
+{
+  public class BooleanListInElement : System.Collections.Generic.List<bool>
+  {
+    public BooleanListInElement(object inOwner)
+    {
+    }
+  }
+}

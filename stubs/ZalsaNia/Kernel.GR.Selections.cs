@@ -1,0 +1,11 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.GR.Selections.
+using System;
+
+namespace ZalsaNia.Kernel.GR.Selections
+{
+  public class SelectionsEventArgs
+  {
+  }
+
+  public delegate void SelectionsEventHandler(object inSender, SelectionsEventArgs inE);
+}

@@ -1,0 +1,12 @@
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.TX.Units.
+using System;
+
+namespace ZalsaNia.Kernel.TX.Units
+{
+  public enum UnitType
+  {
+    Duration,
+    Angle,
+    Length
+  }
+}
