@@ -33,8 +33,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
   {
     public BomCreation(BomDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public bool IsRenamable { get; set; }
 
@@ -80,8 +79,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     public void NotifyModifying(bool inFlag)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public BomColumnDescriptor SearchColumnDescriptor(Gun inPropertyId)
     {
@@ -93,8 +91,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
   {
     public BomEntity(BomDocument inDocument, int inFlags, BomDefinitionEntity inDefinition) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public string Name { get; set; }
 

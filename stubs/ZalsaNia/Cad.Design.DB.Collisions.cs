@@ -17,8 +17,7 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     public static CollisionsFolderEntity GetFolder(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static CollisionsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
     {
@@ -36,8 +35,7 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     public static CollisionsManagementOperation GetManagement(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static CollisionsManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {

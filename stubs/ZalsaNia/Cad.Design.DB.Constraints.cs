@@ -10,8 +10,7 @@ namespace ZalsaNia.Cad.Design.DB.Constraints
   {
     public FrameOnFrameConstraintEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public SmartFrame SourceFrame { get; set; }
 

@@ -64,8 +64,7 @@ namespace ZalsaNia.Cad.Design.DB.Derivations
     public void GetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> ioParameters)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public void SetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> inParameters)
     {

@@ -24,6 +24,11 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 {
   public class AssemblyDocument : DesignDocument
   {
+    public AssemblyDocument()
+    {
+      PartsFolderEntity = new PartsFolderEntity( this, 0 );
+    }
+
     public InstanceMaker MakeInstanceMaker(SmartFamily inFamily, SmartCode inCode, InstanceDriverValueList inDriverValues, bool inFlag1, bool inFlag2, out DesignDocument outDocument)
     {
       throw new NotImplementedException();
@@ -31,17 +36,46 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public RepresentationEntity ChooseDefaultDefinitionRepresentation(DesignDocument inDefinition)
     {
-      throw new NotImplementedException();
+      return inDefinition.DetailedRepresentationEntity;
     }
 
+    /// <summary>
+    /// Creates and files the inclusion, and makes its occurrence of the definition in the parts
+    /// folder: a part occurrence for a part, an assembly occurrence for an assembly.
+    /// </summary>
     public InclusionOperation MakeMechanicalDocumentInclusion(DesignDocument inDefinition, InstanceMaker inMaker, RepresentationEntity inRepresentation, bool inIsRigid, ConfigurationEntity inConfiguration, string inName)
     {
-      throw new NotImplementedException();
+      InclusionOperation lInclusion = new InclusionOperation( this, 0 ) { InstanceMaker = inMaker };
+      NodeEntity lOccurrence;
+      if ( inDefinition is PartDocument )
+      {
+        lOccurrence = new PartEntity( this, 0 );
+      }
+      else
+      {
+        lOccurrence = new AssemblyEntity( this, 0 );
+      }
+      lOccurrence.Name = inName;
+      lOccurrence.OccurrenceInfo = new OccurrenceInfo { DefinitionDocument = inDefinition };
+      lInclusion.ChildEntity = lOccurrence;
+      lInclusion.Create();
+      PartsFolderEntity.AddEntity( lOccurrence );
+      return lInclusion;
     }
 
+    /// <summary>
+    /// With automatically-fills-representations, adds the occurrence to the assembly's
+    /// representations.
+    /// </summary>
     public void PositionInclusion(InclusionOperation inInclusion, ConstrainedPositioningOperation inPositioning, bool inAutomaticallyFillsRepresentations, FixedAddingMode inFixedMode, int inIndex, RigidGroupDefinitionEntity inRigidGroup)
     {
-      throw new NotImplementedException();
+      if ( inAutomaticallyFillsRepresentations )
+      {
+        foreach ( Entity lRepresentation in RepresentationsFolderEntity.Entities )
+        {
+          ( lRepresentation as RepresentationEntity )?.AddRepresentationConstituent( inInclusion.Occurrence );
+        }
+      }
     }
 
     public void InheritMechanism(AssemblyEntity inOccurrence, bool inRigidGroups, bool inJoints, bool inForces, bool inFlag)
@@ -92,13 +126,27 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     public Operation MechanismStageOperation { get; set; }
   }
 
+  /// <summary>
+  /// A part or an assembly: made with a detailed and a design representation, the detailed one
+  /// current.
+  /// </summary>
   public class DesignDocument : Document
   {
+    public DesignDocument()
+    {
+      RepresentationsFolderEntity = new RepresentationsFolderEntity( this, 0 );
+      DetailedRepresentationEntity = new RepresentationEntity( this, 0 );
+      DesignRepresentationEntity = new RepresentationEntity( this, 0 );
+      RepresentationsFolderEntity.AddEntity( DetailedRepresentationEntity );
+      RepresentationsFolderEntity.AddEntity( DesignRepresentationEntity );
+      DetailedRepresentationEntity.IsCurrent = true;
+    }
+
     public DerivationOperation DerivationOperation { get; set; }
 
     public RepresentationsFolderEntity RepresentationsFolderEntity { get; set; }
 
-    public RepresentationEntity CurrentRepresentationEntity { get; set; }
+    public RepresentationEntity CurrentRepresentationEntity { get; internal set; }
 
     public RepresentationEntity DetailedRepresentationEntity { get; set; }
 

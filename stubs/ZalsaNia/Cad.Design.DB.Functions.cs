@@ -13,8 +13,7 @@ namespace ZalsaNia.Cad.Design.DB.Functions
   {
     public FunctionInheritingOperation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public NodeEntity Occurrence { get; set; }
 

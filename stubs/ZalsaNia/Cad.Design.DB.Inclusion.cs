@@ -18,25 +18,24 @@ namespace ZalsaNia.Cad.Design.DB.Inclusion
     {
     }
 
-    public Document DefinitionDocument { get; set; }
+    public Document DefinitionDocument => Occurrence.OccurrenceInfo.DefinitionDocument;
 
-    public Entity Occurrence { get; set; }
+    public Entity Occurrence => ChildEntity;
 
     public InstanceMaker InstanceMaker { get; set; }
 
-    public DesignDocument Document { get; set; }
+    public DesignDocument Document => (DesignDocument) OwnerDocument;
 
     public FamilyDocument FamilyDocument { get; set; }
 
     public bool IsAlive { get; set; }
 
-    public AssemblyEntity AssemblyOccurrence { get; set; }
+    public AssemblyEntity AssemblyOccurrence => Occurrence as AssemblyEntity;
 
     public void TransformInclusionPosition(Transform3D inTransform, bool inFlag)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public void Redirect(DesignDocument inDefinition)
     {

@@ -15,8 +15,7 @@ namespace ZalsaNia.Cad.Design.DB.Joints
   {
     public CylindricalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
 
@@ -69,16 +68,14 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     public void AddJoint(JointDefinitionEntity inJoint)
     {
       throw new NotImplementedException();
-  
-  }
+    }
   }
 
   public class PrismaticJointDefinitionEntity : JointDefinitionEntity
   {
     public PrismaticJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
 
@@ -101,8 +98,7 @@ namespace ZalsaNia.Cad.Design.DB.Joints
   {
     public RevoluteJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
 
@@ -129,8 +125,7 @@ namespace ZalsaNia.Cad.Design.DB.Joints
   {
     public SphericalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
 

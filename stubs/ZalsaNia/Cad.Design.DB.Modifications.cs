@@ -16,7 +16,6 @@ namespace ZalsaNia.Cad.Design.DB.Modifications
     public static void CreateOrUpdateModificationsManagementOperationInInclusionDocument(PartDocument inPart, UnfoldingDocument inUnfolding)
     {
       throw new NotImplementedException();
-  
-  }
+    }
   }
 }

@@ -11,8 +11,7 @@ namespace ZalsaNia.Cad.Design.DB.Positioning
   {
     public ConstrainedPositioningOperation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public void Create()
     {

@@ -16,8 +16,7 @@ namespace ZalsaNia.Cad.Design.DB.Replacement
     public static void MakePartDerivationAndReplacement(PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outDerivation, out DerivationReplacementOperation outReplacement, out PartDocument outDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static void MakeDerivationsAndReplacements(PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outPartDerivation, out DerivationReplacementOperation outPartReplacement, out PartDocument outPartDocument, out DerivationCreation outAssemblyDerivation, out DerivationReplacementOperation outAssemblyReplacement, out AssemblyDocument outAssemblyDocument)
     {

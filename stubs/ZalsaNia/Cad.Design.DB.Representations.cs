@@ -1,6 +1,8 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Representations.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
 
@@ -26,24 +28,39 @@ namespace ZalsaNia.Cad.Design.DB.Representations
     public void CheckIsContentsActivated()
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
-    public bool IsCurrent { get; set; }
+    /// <summary>
+    /// Setting it true makes this its document's current representation.
+    /// </summary>
+    public bool IsCurrent
+    {
+      get
+      {
+        return ( Document as DesignDocument )?.CurrentRepresentationEntity == this;
+      }
+      set
+      {
+        if ( value && Document is DesignDocument lDocument )
+        {
+          lDocument.CurrentRepresentationEntity = this;
+        }
+      }
+    }
 
-    public IEnumerable<RepresentationConstituentEntity> DeepRepresentationConstituents { get; set; }
+    public IEnumerable<RepresentationConstituentEntity> DeepRepresentationConstituents => DeepEntities.OfType<RepresentationConstituentEntity>();
 
     public void AddRepresentationConstituent(Entity inConstituent)
     {
-      throw new NotImplementedException();
+      AddEntity( new RepresentationConstituentEntity( Document, 0 ) { Source = inConstituent } );
     }
 
     public RepresentationConstituentEntity SearchRepresentationConstituent(Entity inConstituent)
     {
-      throw new NotImplementedException();
+      return DeepRepresentationConstituents.FirstOrDefault( c => c.Source == inConstituent );
     }
 
-    public Document Document { get; set; }
+    public Document Document => OwnerDocument;
   }
 
   public class RepresentationsFolderEntity : Entity
@@ -52,19 +69,12 @@ namespace ZalsaNia.Cad.Design.DB.Representations
       : base( inDocument, inFlags )
     {
     }
-
-    public void AddEntity(Entity inEntity)
-    {
-      throw new NotImplementedException();
-  
-  }
   }
 
   public class UserRepresentationEntity : RepresentationEntity
   {
     public UserRepresentationEntity(ZalsaNia.Cad.Design.DB.Documents.DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
   }
 }

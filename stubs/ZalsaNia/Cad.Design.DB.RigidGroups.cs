@@ -11,8 +11,7 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
   {
     public RigidGroupDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public bool IsInvalidWhenEmpty { get; set; }
 
@@ -60,7 +59,6 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
     public void AddRigidGroup(RigidGroupDefinitionEntity inRigidGroup)
     {
       throw new NotImplementedException();
-  
-  }
+    }
   }
 }

@@ -13,8 +13,7 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding
   {
     public IncludePartToUnfoldOperation(UnfoldingDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public static ZalsaNia.Kernel.SX.Collections.Generic.List<ShapeEntity> GetAllSheetMetalShapesInRepresentation(RepresentationEntity inRepresentation)
     {

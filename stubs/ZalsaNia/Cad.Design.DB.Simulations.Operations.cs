@@ -13,8 +13,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
   {
     public KinematicsSimulationCreation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public ConfigurationEntity Configuration { get; set; }
 
@@ -44,8 +43,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     public static ScenariosManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public void AddScenario(ScenarioEntity inScenario)
     {
@@ -63,8 +61,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     public static TasksManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public void AddTask(TaskDefinitionEntity inTask)
     {

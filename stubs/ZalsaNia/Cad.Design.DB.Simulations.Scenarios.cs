@@ -11,8 +11,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
   {
     public ScenarioEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public int TrackCount { get; set; }
 
@@ -80,8 +79,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
     public static ScenariosFolderEntity GetFolder(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public IEnumerable<Entity> DeepEntities { get; set; }
   }

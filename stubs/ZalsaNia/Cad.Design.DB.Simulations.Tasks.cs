@@ -41,8 +41,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public ForcesDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public ForceDrivingInterpolationType InterpolationType { get; set; }
 
@@ -57,8 +56,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public GripChangeTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public bool IsGripping { get; set; }
 
@@ -110,8 +108,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public JointsDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public JointDrivingType DrivingType { get; set; }
 
@@ -128,8 +125,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public RigidGroupDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public RigidGroupDrivingType DrivingType { get; set; }
 
@@ -181,8 +177,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
     public static TasksFolderEntity GetFolder(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public IEnumerable<Entity> DeepEntities { get; set; }
   }
@@ -191,8 +186,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public VisibilityChangeTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public bool IsHiding { get; set; }
 

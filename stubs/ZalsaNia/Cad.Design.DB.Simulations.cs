@@ -24,8 +24,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations
     public static SimulationsFolderEntity GetFolder(AssemblyDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static SimulationsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
     {

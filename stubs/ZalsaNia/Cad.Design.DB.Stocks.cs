@@ -19,8 +19,7 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     public static StockManagementOperation GetManagement(DesignDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static StockManagementOperation GetOrCreateManagement(DesignDocument inDocument)
     {
@@ -56,8 +55,7 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     public static StockParametersFolderEntity GetFolder(DesignDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static ParameterEntity GetNameParameterEntity(DesignDocument inDocument)
     {

@@ -12,8 +12,7 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
   {
     public PlaneSymmetryEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public SmartPlane Plane { get; set; }
   }
@@ -22,8 +21,7 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
   {
     public RevolutionSymmetryEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public SmartAxis Axis { get; set; }
   }
@@ -38,8 +36,7 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
     public static bool IsSymmetrical(DesignDocument inDocument)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public static SymmetriesFolderEntity GetFolder(DesignDocument inDocument)
     {
@@ -63,8 +60,7 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
   {
     public SymmetryCreation(DesignDocument inDocument, int inFlags, SymmetryEntity inSymmetry) : base( inDocument, inFlags )
     {
-  
-  }
+    }
 
     public void Create()
     {

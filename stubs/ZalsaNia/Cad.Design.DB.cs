@@ -6,16 +6,19 @@ using ZalsaNia.Kernel.DB.Entities;
 
 namespace ZalsaNia.Cad.Design.DB
 {
-  public class AssemblyEntity : Entity
+  public class AssemblyEntity : NodeEntity
   {
     public AssemblyEntity( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
       : base( inDocument, inFlags )
     {
     }
 
-    public bool IsOccurrence { get; set; }
+    public bool IsOccurrence => OccurrenceInfo != null;
   }
 
+  /// <summary>
+  /// A node of an assembly's tree; an occurrence when it has occurrence information.
+  /// </summary>
   public class NodeEntity : Entity
   {
     public NodeEntity( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
@@ -26,24 +29,23 @@ namespace ZalsaNia.Cad.Design.DB
     public Entity SearchPublishingImage(Entity inPublishing)
     {
       throw new NotImplementedException();
-  
-  }
+    }
 
     public string OccurrenceBomIndex { get; set; }
 
     public IEnumerable<ZalsaNia.Kernel.DB.Properties.PropertyWithDefinition> OccurrenceProperties { get; set; }
 
-    public Document Document { get; set; }
+    public Document Document => OwnerDocument;
   }
 
-  public class PartEntity : Entity
+  public class PartEntity : NodeEntity
   {
     public PartEntity( ZalsaNia.Kernel.DB.Documents.Document inDocument, int inFlags )
       : base( inDocument, inFlags )
     {
     }
 
-    public bool IsOccurrence { get; set; }
+    public bool IsOccurrence => OccurrenceInfo != null;
 
     public bool IsDefinitionOccurrence { get; set; }
   }

@@ -1,9 +1,14 @@
-// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.TX.Pdm.
+// Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.TX.Pdm, its PDM client,
+// which keeps the property definitions and the vault's objects in memory.
 using System;
+using System.Collections.Generic;
 using ZalsaNia.Kernel.SX;
 
 namespace ZalsaNia.Kernel.TX.Pdm
 {
+  /// <summary>
+  /// A vault object that can own documents: a project or a folder.
+  /// </summary>
   public interface INodeObject
   {
   }
@@ -20,30 +25,63 @@ namespace ZalsaNia.Kernel.TX.Pdm
 
   public class PdmClient
   {
-    public PdmPropertyDefinitionList GetPropertyDefinitions(PdmPropertyDefinitionVisibility inVisibility)
+    /// <summary>
+    /// The PDM property definitions, which the CAD program's side fills.
+    /// </summary>
+    public PdmPropertyDefinitionList PropertyDefinitions { get; } = new PdmPropertyDefinitionList();
+
+    /// <summary>
+    /// The vault's objects by id, which the CAD program's side fills.
+    /// </summary>
+    public Dictionary<object, object> Vault { get; } = new Dictionary<object, object>();
+
+    public PdmPropertyDefinitionList GetPropertyDefinitions( PdmPropertyDefinitionVisibility inVisibility )
     {
-      throw new NotImplementedException();
+      return PropertyDefinitions;
     }
 
-    public object SearchObjectInVault(object inId)
+    /// <summary>
+    /// The vault object of that id, or null.
+    /// </summary>
+    public object SearchObjectInVault( object inId )
     {
-      throw new NotImplementedException();
+      Vault.TryGetValue( inId, out object lObject );
+      return lObject;
     }
 
-    public IPdmSequence MakePdmSequence(string inName)
+    public IPdmSequence MakePdmSequence( string inName )
     {
-      throw new NotImplementedException();
+      return new PdmSequence();
+    }
+
+    /// <summary>
+    /// A sequence of PDM work: ended by <see cref="Terminate"/>, then disposed.
+    /// </summary>
+    private class PdmSequence : IPdmSequence
+    {
+      public bool IsTerminated { get; private set; }
+
+      public void Terminate()
+      {
+        IsTerminated = true;
+      }
+
+      public void Dispose()
+      {
+      }
     }
   }
 
   public static class PdmClientStore
   {
+    /// <summary>
+    /// Null until the CAD program's side sets a client.
+    /// </summary>
     public static PdmClient CurrentPdmClient { get; set; }
   }
 
-  public class PdmPropertyDefinitionList : System.Collections.Generic.List<IPdmPropertyDefinition>
+  public class PdmPropertyDefinitionList : List<IPdmPropertyDefinition>
   {
-
   }
 
   public enum PdmPropertyDefinitionVisibility
