@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
+using ZalsaNia.Kernel.DB.Operations;
 
 namespace ZalsaNia.Kernel.DB.Elements
 {
@@ -33,6 +34,7 @@ namespace ZalsaNia.Kernel.DB.Elements
     public static void Delete( Element inElement )
     {
       inElement.OwnerDocument?.Elements.Remove( inElement );
+      inElement.OwnerDocument?.LocalOperations.Remove( inElement as Operation );
       foreach ( Element lElement in inElement.OwnerDocument?.Elements ?? new ElementList() )
       {
         ( lElement as Entity )?.RemoveEntity( inElement as Entity );
