@@ -16,7 +16,10 @@ namespace ZalsaNia.Cad.Design.DB.Analysis
 
     public bool IsBoxManaged { get; set; }
 
-    public bool IsBoxAutomatic { get; set; }
+    /// <summary>
+    /// Automatic unless a manual box frame is stored.
+    /// </summary>
+    public bool IsBoxAutomatic => ManualBoxFrame == null;
 
     public SmartFrame AlignmentBoxFrame { get; set; }
 
@@ -38,7 +41,10 @@ namespace ZalsaNia.Cad.Design.DB.Analysis
 
     public bool IsManaged { get; set; }
 
-    public bool IsAutomatic { get; set; }
+    /// <summary>
+    /// Automatic unless a manual centre is stored.
+    /// </summary>
+    public bool IsAutomatic => ManualCenter == null;
 
     public SmartAxis ManualAxis { get; set; }
 

@@ -180,8 +180,28 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     }
   }
 
+  /// <summary>
+  /// A part: made with its material management, its box management and the box and cylinder
+  /// entities; the cylinder management comes with the first managed cylinder.
+  /// </summary>
   public class PartDocument : DesignDocument
   {
+    public PartDocument()
+    {
+      MaterialManagementOperation = new MaterialManagementOperation( this, 0 );
+      MaterialManagementOperation.Create();
+      EnclosingBoxManagementOperation = new PartEnclosingBoxManagementOperation( this, 0 );
+      EnclosingBoxManagementOperation.Create();
+      EnclosingBoxFrameEntity = new Entity( this, 0 );
+      EnclosingBoxXSizeParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
+      EnclosingBoxYSizeParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
+      EnclosingBoxZSizeParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
+      EnclosingCylinderAxisEntity = new Entity( this, 0 );
+      EnclosingCylinderCenterPointEntity = new Entity( this, 0 );
+      EnclosingCylinderDiameterParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
+      EnclosingCylinderLengthParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
+    }
+
     public MaterialManagementOperation MaterialManagementOperation { get; set; }
 
     public PartEnclosingBoxManagementOperation EnclosingBoxManagementOperation { get; set; }
@@ -204,9 +224,17 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public ZalsaNia.Kernel.DB.Parameters.ParameterEntity EnclosingCylinderLengthParameterEntity { get; set; }
 
+    /// <summary>
+    /// The cylinder management, made and filed the first time.
+    /// </summary>
     public PartEnclosingCylinderManagementOperation GetOrCreateEnclosingCylinderManagementOperation()
     {
-      throw new NotImplementedException();
+      if ( EnclosingCylinderManagementOperation == null )
+      {
+        EnclosingCylinderManagementOperation = new PartEnclosingCylinderManagementOperation( this, 0 );
+        EnclosingCylinderManagementOperation.Create();
+      }
+      return EnclosingCylinderManagementOperation;
     }
 
     public DesignDocument MakeMirroredPart(INodeObject inOwner, bool inUseDefaultTemplate)

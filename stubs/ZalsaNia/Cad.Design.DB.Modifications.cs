@@ -15,7 +15,6 @@ namespace ZalsaNia.Cad.Design.DB.Modifications
 
     public static void CreateOrUpdateModificationsManagementOperationInInclusionDocument(PartDocument inPart, UnfoldingDocument inUnfolding)
     {
-      throw new NotImplementedException();
     }
   }
 }

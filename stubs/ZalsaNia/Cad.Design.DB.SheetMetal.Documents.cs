@@ -8,11 +8,8 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Documents
 {
   public class UnfoldingDocument : Document
   {
-    public IReadOnlyDictionary<string, Element> Elements { get; set; }
-
     public void AdjustMaterialManagement(bool inFlag)
     {
-      throw new NotImplementedException();
     }
   }
 }

@@ -17,7 +17,7 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding
 
     public static ZalsaNia.Kernel.SX.Collections.Generic.List<ShapeEntity> GetAllSheetMetalShapesInRepresentation(RepresentationEntity inRepresentation)
     {
-      throw new NotImplementedException();
+      return null;
     }
 
     public Document DefinitionDocument { get; set; }
@@ -28,16 +28,13 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding
 
     public void SetInstanceMaker()
     {
-      throw new NotImplementedException();
     }
 
     public InstanceMaker InstanceMaker { get; set; }
 
-    public bool IsCreated { get; set; }
-
     public void CreateAsFirstOperationInModelingStage()
     {
-      throw new NotImplementedException();
+      Create();
     }
 
     public bool NeedsExecuting { get; set; }
