@@ -154,9 +154,18 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public RepresentationEntity SimplifiedRepresentationEntity { get; set; }
 
+    /// <summary>
+    /// The simplified representation; the first call makes it and files it in the representations
+    /// folder.
+    /// </summary>
     public RepresentationEntity FindOrCreateSimplifiedRepresentation()
     {
-      throw new NotImplementedException();
+      if ( SimplifiedRepresentationEntity == null )
+      {
+        SimplifiedRepresentationEntity = new RepresentationEntity( this, 0 );
+        RepresentationsFolderEntity.AddEntity( SimplifiedRepresentationEntity );
+      }
+      return SimplifiedRepresentationEntity;
     }
 
     public DesignDocument SearchSymmetricalDocument()
