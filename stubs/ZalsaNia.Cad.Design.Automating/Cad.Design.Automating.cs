@@ -7,14 +7,29 @@ namespace ZalsaNia.Cad.Design.Automating
   {
     public BomRoot(List<string> inColumnHeaders, List<BomRow> inRows)
     {
+      ColumnHeaders = inColumnHeaders;
+      Rows = inRows;
     }
+
+    public List<string> ColumnHeaders { get; }
+
+    public List<BomRow> Rows { get; }
   }
 
   public class BomRow
   {
     public BomRow(List<string> inColumnValues, List<BomRow> inChildren, BomRow inParent)
     {
+      ColumnValues = inColumnValues;
+      Children = inChildren;
+      Parent = inParent;
     }
+
+    public List<string> ColumnValues { get; }
+
+    public List<BomRow> Children { get; }
+
+    public BomRow Parent { get; }
   }
 
   public enum EnclosingBoxManagementType

@@ -27,7 +27,6 @@ namespace ZalsaNia.Cad.Design.DB.Representations
 
     public void CheckIsContentsActivated()
     {
-      throw new NotImplementedException();
     }
 
     /// <summary>

@@ -18,6 +18,19 @@ namespace ZalsaNia.Kernel.TX.Pdm
     Gun Id { get; }
   }
 
+  /// <summary>
+  /// A PDM property definition: its domain and name.
+  /// </summary>
+  public class PdmPropertyDefinition : IPdmPropertyDefinition
+  {
+    public PdmPropertyDefinition( Gun inId )
+    {
+      Id = inId;
+    }
+
+    public Gun Id { get; }
+  }
+
   public interface IPdmSequence : IDisposable
   {
     void Terminate();
