@@ -1,5 +1,6 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Collisions.
 using System;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.Representations;
 using ZalsaNia.Kernel.DB.Entities;
@@ -14,14 +15,17 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     {
     }
 
+    /// <summary>
+    /// The document's collisions folder, or null.
+    /// </summary>
     public static CollisionsFolderEntity GetFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument.Elements.OfType<CollisionsFolderEntity>().FirstOrDefault();
     }
 
     public static CollisionsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetFolder( inDocument ) ?? new CollisionsFolderEntity( inDocument, 0 );
     }
   }
 
@@ -32,14 +36,26 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     {
     }
 
+    /// <summary>
+    /// The document's collisions management, or null.
+    /// </summary>
     public static CollisionsManagementOperation GetManagement(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument.LocalOperations.OfType<CollisionsManagementOperation>().FirstOrDefault();
     }
 
+    /// <summary>
+    /// The existing management, or a new one created and filed in the document.
+    /// </summary>
     public static CollisionsManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      CollisionsManagementOperation lManagement = GetManagement( inDocument );
+      if ( lManagement == null )
+      {
+        lManagement = new CollisionsManagementOperation( inDocument, 0 );
+        lManagement.Create();
+      }
+      return lManagement;
     }
 
     public RepresentationEntity Representation { get; set; }

@@ -29,9 +29,15 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       PartsFolderEntity = new PartsFolderEntity( this, 0 );
     }
 
+    /// <summary>
+    /// An instance maker keeping the family, code and driver values; gives out the family's
+    /// instance document.
+    /// </summary>
     public InstanceMaker MakeInstanceMaker(SmartFamily inFamily, SmartCode inCode, InstanceDriverValueList inDriverValues, bool inFlag1, bool inFlag2, out DesignDocument outDocument)
     {
-      throw new NotImplementedException();
+      InstanceMaker lMaker = new InstanceMaker { SmartFamily = inFamily, SmartCode = inCode, DriverValues = inDriverValues };
+      outDocument = lMaker.MakePublicOrPrivateInstanceDocument( false, this ) as DesignDocument;
+      return lMaker;
     }
 
     public RepresentationEntity ChooseDefaultDefinitionRepresentation(DesignDocument inDefinition)
@@ -49,7 +55,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       NodeEntity lOccurrence;
       if ( inDefinition is PartDocument )
       {
-        lOccurrence = new PartEntity( this, 0 );
+        lOccurrence = new PartEntity( this, 0 ) { IsDefinitionOccurrence = true };
       }
       else
       {
@@ -80,7 +86,6 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public void InheritMechanism(AssemblyEntity inOccurrence, bool inRigidGroups, bool inJoints, bool inForces, bool inFlag)
     {
-      throw new NotImplementedException();
     }
 
     public PartsFolderEntity PartsFolderEntity { get; set; }
@@ -171,12 +176,10 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public void MoveSynchronizedStopOperation(Operation inOperation, bool inFlag)
     {
-      throw new NotImplementedException();
     }
 
     public void ResetSynchronizedStopOperation()
     {
-      throw new NotImplementedException();
     }
   }
 

@@ -1,6 +1,7 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Functions.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
@@ -19,16 +20,31 @@ namespace ZalsaNia.Cad.Design.DB.Functions
 
     public void SetFunctionsToCopy(EntityList inFunctions)
     {
-      throw new NotImplementedException();
+      functionsToCopy = inFunctions;
     }
 
-    public void Create()
+    /// <summary>
+    /// Makes one function publishings folder in the assembly for each inherited function, then
+    /// files the operation.
+    /// </summary>
+    public new void Create()
     {
-      throw new NotImplementedException();
+      foreach ( ProvidedFunctionPublishingsFolderEntity lFunction in InheritedProvidedFunctions )
+      {
+        childrenFolders.Add( new FunctionPublishingsFolderEntity( OwnerDocument, 0 ) { Name = lFunction.Name, Parent = this } );
+      }
+      base.Create();
     }
 
-    public IEnumerable<ProvidedFunctionPublishingsFolderEntity> InheritedProvidedFunctions { get; set; }
+    /// <summary>
+    /// The provided-function folders among the functions to copy.
+    /// </summary>
+    public IEnumerable<ProvidedFunctionPublishingsFolderEntity> InheritedProvidedFunctions => functionsToCopy.OfType<ProvidedFunctionPublishingsFolderEntity>();
 
-    public IEnumerable<FunctionPublishingsFolderEntity> ChildrenFunctionPublishingsFolders { get; set; }
+    public IEnumerable<FunctionPublishingsFolderEntity> ChildrenFunctionPublishingsFolders => childrenFolders;
+
+    private EntityList functionsToCopy = new EntityList();
+
+    private readonly List<FunctionPublishingsFolderEntity> childrenFolders = new List<FunctionPublishingsFolderEntity>();
   }
 }

@@ -34,17 +34,14 @@ namespace ZalsaNia.Cad.Design.DB.Inclusion
 
     public void TransformInclusionPosition(Transform3D inTransform, bool inFlag)
     {
-      throw new NotImplementedException();
     }
 
     public void Redirect(DesignDocument inDefinition)
     {
-      throw new NotImplementedException();
     }
 
     public void Redirect(DesignDocument inDefinition, InstanceMaker inMaker)
     {
-      throw new NotImplementedException();
     }
   }
 }

@@ -13,16 +13,15 @@ namespace ZalsaNia.Cad.Design.DB.Positioning
     {
     }
 
-    public void Create()
+    public new void Create()
     {
-      throw new NotImplementedException();
+      base.Create();
     }
 
     public DesignDocument Document { get; set; }
 
     public void AddConstraint(FrameOnFrameConstraintEntity inConstraint)
     {
-      throw new NotImplementedException();
     }
   }
 

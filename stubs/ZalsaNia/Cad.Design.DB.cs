@@ -26,16 +26,31 @@ namespace ZalsaNia.Cad.Design.DB
     {
     }
 
+    /// <summary>
+    /// The occurrence's image of a publishing of its definition document, the same each time;
+    /// null for an entity of another document.
+    /// </summary>
     public Entity SearchPublishingImage(Entity inPublishing)
     {
-      throw new NotImplementedException();
+      if ( inPublishing.OwnerDocument != OccurrenceInfo?.DefinitionDocument )
+      {
+        return null;
+      }
+      if ( !publishingImages.TryGetValue( inPublishing, out Entity lImage ) )
+      {
+        lImage = new Entity( Document, 0 ) { Name = inPublishing.Name };
+        publishingImages.Add( inPublishing, lImage );
+      }
+      return lImage;
     }
 
     public string OccurrenceBomIndex { get; set; }
 
-    public IEnumerable<ZalsaNia.Kernel.DB.Properties.PropertyWithDefinition> OccurrenceProperties { get; set; }
+    public IEnumerable<ZalsaNia.Kernel.DB.Properties.PropertyWithDefinition> OccurrenceProperties { get; set; } = new ZalsaNia.Kernel.DB.Properties.PropertyWithDefinition[ 0 ];
 
     public Document Document => OwnerDocument;
+
+    private readonly Dictionary<Entity, Entity> publishingImages = new Dictionary<Entity, Entity>();
   }
 
   public class PartEntity : NodeEntity

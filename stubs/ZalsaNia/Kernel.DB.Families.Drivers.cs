@@ -18,7 +18,7 @@ namespace ZalsaNia.Kernel.DB.Families.Drivers
   {
     public InstanceDriverValue Search(string inDriverName)
     {
-      throw new NotImplementedException();
+      return null;
     }
 
     public bool IsEmpty => Count == 0;

@@ -8,14 +8,20 @@ namespace ZalsaNia.Kernel.DB.Families.Parameters
   {
     public BasicSmartCode(object inOwner, string inCode)
     {
+      Code = inCode;
     }
+
+    public string Code { get; }
   }
 
   public class DependenceBasicSmartFamily : SmartFamily
   {
     public DependenceBasicSmartFamily(object inOwner, FamilyDocument inFamily)
     {
+      Family = inFamily;
     }
+
+    public FamilyDocument Family { get; }
   }
 
   public class SmartCode

@@ -9,7 +9,7 @@ namespace ZalsaNia.Kernel.DB.Families
 {
   public class InstanceMaker
   {
-    public string Code { get; set; }
+    public string Code => ( SmartCode as BasicSmartCode )?.Code;
 
     public InstanceDriverValueList DriverValues { get; set; }
 
@@ -17,9 +17,12 @@ namespace ZalsaNia.Kernel.DB.Families
 
     public SmartCode SmartCode { get; set; }
 
+    /// <summary>
+    /// The instance document of the maker's family.
+    /// </summary>
     public Document MakePublicOrPrivateInstanceDocument(bool inFlag, AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return ( SmartFamily as DependenceBasicSmartFamily )?.Family?.InstanceDocument;
     }
 
     public void UpdateSignature()
