@@ -61,14 +61,22 @@ namespace ZalsaNia.Cad.Design.DB.Derivations
 
     public bool InheritsCameras { get; set; }
 
+    /// <summary>
+    /// Adds the inherited other system parameters to the list.
+    /// </summary>
     public void GetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> ioParameters)
     {
-      throw new NotImplementedException();
+      ioParameters.AddRange( inheritedOtherSystemParameters );
     }
 
+    /// <summary>
+    /// Replaces the inherited other system parameters with the list's.
+    /// </summary>
     public void SetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> inParameters)
     {
-      throw new NotImplementedException();
+      inheritedOtherSystemParameters = new System.Collections.Generic.List<ParameterEntity>( inParameters );
     }
+
+    private System.Collections.Generic.List<ParameterEntity> inheritedOtherSystemParameters = new System.Collections.Generic.List<ParameterEntity>();
   }
 }

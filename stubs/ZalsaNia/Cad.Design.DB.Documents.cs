@@ -87,12 +87,12 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public DesignDocument MakeMirroredAssembly(INodeObject inOwner, bool inUseDefaultTemplate)
     {
-      throw new NotImplementedException();
+      return MakeDerivation( new AssemblyDocument(), inOwner, true );
     }
 
     public DesignDocument MakeDerivedAssembly(INodeObject inOwner, bool inUseDefaultTemplate)
     {
-      throw new NotImplementedException();
+      return MakeDerivation( new AssemblyDocument(), inOwner, false );
     }
 
     public bool IsMechanism { get; set; }
@@ -159,14 +159,47 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The PDM object (a project or a folder) that owns the document.
+    /// </summary>
+    public INodeObject Owner { get; set; }
+
+    /// <summary>
+    /// The document that the CAD program's side records as this one's symmetrical counterpart.
+    /// </summary>
+    public DesignDocument SymmetricalDocument { get; set; }
+
     public DesignDocument SearchSymmetricalDocument()
     {
-      throw new NotImplementedException();
+      return SymmetricalDocument;
     }
 
+    /// <summary>
+    /// The mirrored document made from this one, or null.
+    /// </summary>
     public DesignDocument SearchMirrorDocument()
     {
-      throw new NotImplementedException();
+      foreach ( Document lDocument in All )
+      {
+        DerivationOperation lDerivation = ( lDocument as DesignDocument )?.DerivationOperation;
+        if ( lDerivation != null && lDerivation.IsMirroring && lDerivation.BaseDocument == this )
+        {
+          return (DesignDocument) lDocument;
+        }
+      }
+      return null;
+    }
+
+    /// <summary>
+    /// Gives the new document its owner and a created derivation operation whose base is this
+    /// document, mirroring or not.
+    /// </summary>
+    protected DesignDocument MakeDerivation( DesignDocument inDocument, INodeObject inOwner, bool inIsMirroring )
+    {
+      inDocument.Owner = inOwner;
+      inDocument.DerivationOperation = new DerivationOperation( inDocument, 0 ) { BaseDocument = this, IsMirroring = inIsMirroring };
+      inDocument.DerivationOperation.Create();
+      return inDocument;
     }
 
     public void MoveSynchronizedStopOperation(Operation inOperation, bool inFlag)
@@ -211,12 +244,27 @@ namespace ZalsaNia.Cad.Design.DB.Documents
 
     public DesignDocument MakeMirroredPart(INodeObject inOwner, bool inUseDefaultTemplate)
     {
-      throw new NotImplementedException();
+      return MakeDerivation( new PartDocument(), inOwner, true );
     }
 
+    /// <summary>
+    /// The derived part takes this part's material, coating and finishing, flagged derived.
+    /// </summary>
     public DesignDocument MakeDerivedPart(INodeObject inOwner, bool inUseDefaultTemplate)
     {
-      throw new NotImplementedException();
+      PartDocument lPart = (PartDocument) MakeDerivation( new PartDocument(), inOwner, false );
+      if ( lPart.MaterialManagementOperation == null )
+      {
+        lPart.MaterialManagementOperation = new MaterialManagementOperation( lPart, 0 );
+      }
+      MaterialManagementOperation lMaterials = lPart.MaterialManagementOperation;
+      lMaterials.MaterialDocument = MaterialManagementOperation?.MaterialDocument;
+      lMaterials.CoatingDocument = MaterialManagementOperation?.CoatingDocument;
+      lMaterials.FinishingDocument = MaterialManagementOperation?.FinishingDocument;
+      lMaterials.IsMaterialDerived = true;
+      lMaterials.IsCoatingDerived = true;
+      lMaterials.IsFinishingDerived = true;
+      return lPart;
     }
   }
 

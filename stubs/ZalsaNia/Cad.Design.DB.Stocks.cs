@@ -1,5 +1,6 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Stocks.
 using System;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Derivations;
 using ZalsaNia.Cad.Design.DB.Documents;
@@ -16,14 +17,32 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     {
     }
 
+    /// <summary>
+    /// The document's stock management, or null.
+    /// </summary>
     public static StockManagementOperation GetManagement(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument.LocalOperations.OfType<StockManagementOperation>().FirstOrDefault();
     }
 
+    /// <summary>
+    /// The document's stock management; made and filed with the stock parameters folder and its
+    /// five parameters when there is none.
+    /// </summary>
     public static StockManagementOperation GetOrCreateManagement(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      StockManagementOperation lManagement = GetManagement( inDocument );
+      if ( lManagement == null )
+      {
+        lManagement = new StockManagementOperation( inDocument, 0 );
+        lManagement.Create();
+        StockParametersFolderEntity lFolder = new StockParametersFolderEntity( inDocument, 0 );
+        foreach ( string lName in StockParametersFolderEntity.ParameterNames )
+        {
+          lFolder.AddEntity( new ParameterEntity( inDocument, 0 ) { Name = lName } );
+        }
+      }
+      return lManagement;
     }
 
     public DerivationOperation DerivationOperation { get; set; }
@@ -52,34 +71,50 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     {
     }
 
+    /// <summary>
+    /// The names of the five stock parameters, in the folder's order.
+    /// </summary>
+    internal static readonly string[] ParameterNames = { "StockName", "StockDescription", "StockPartNumber", "StockMajorRevision", "StockDimensions" };
+
+    /// <summary>
+    /// The document's stock parameters folder, or null.
+    /// </summary>
     public static StockParametersFolderEntity GetFolder(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument.Elements.OfType<StockParametersFolderEntity>().FirstOrDefault();
+    }
+
+    /// <summary>
+    /// The folder's parameter of that name, or null without a folder.
+    /// </summary>
+    private static ParameterEntity GetParameterEntity( DesignDocument inDocument, string inName )
+    {
+      return GetFolder( inDocument )?.Entities.FirstOrDefault( e => e.Name == inName ) as ParameterEntity;
     }
 
     public static ParameterEntity GetNameParameterEntity(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetParameterEntity( inDocument, "StockName" );
     }
 
     public static ParameterEntity GetDescriptionParameterEntity(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetParameterEntity( inDocument, "StockDescription" );
     }
 
     public static ParameterEntity GetPartNumberParameterEntity(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetParameterEntity( inDocument, "StockPartNumber" );
     }
 
     public static ParameterEntity GetMajorRevisionParameterEntity(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetParameterEntity( inDocument, "StockMajorRevision" );
     }
 
     public static ParameterEntity GetDimensionsParameterEntity(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetParameterEntity( inDocument, "StockDimensions" );
     }
   }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Symmetries.
 using System;
-using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.D3;
 using ZalsaNia.Kernel.DB.Entities;
@@ -33,38 +33,37 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
     {
     }
 
+    /// <summary>
+    /// Whether the document's folder holds a symmetry; false without a folder or a document.
+    /// </summary>
     public static bool IsSymmetrical(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      SymmetriesFolderEntity lFolder = GetFolder( inDocument );
+      return lFolder != null && lFolder.DeepEntities.OfType<SymmetryEntity>().Any();
     }
 
+    /// <summary>
+    /// The document's symmetries folder, or null (also for a null document).
+    /// </summary>
     public static SymmetriesFolderEntity GetFolder(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument?.Elements.OfType<SymmetriesFolderEntity>().FirstOrDefault();
     }
 
     public static SymmetriesFolderEntity GetOrCreateFolder(DesignDocument inDocument)
     {
-      throw new NotImplementedException();
-    }
-
-    public IEnumerable<Entity> DeepEntities { get; set; }
-
-    public void AddEntity(SymmetryEntity inSymmetry)
-    {
-      throw new NotImplementedException();
+      return GetFolder( inDocument ) ?? new SymmetriesFolderEntity( inDocument, 0 );
     }
   }
 
   public class SymmetryCreation : Operation
   {
+    /// <summary>
+    /// The symmetry is the operation's child entity; <see cref="Operation.Create()"/> records it.
+    /// </summary>
     public SymmetryCreation(DesignDocument inDocument, int inFlags, SymmetryEntity inSymmetry) : base( inDocument, inFlags )
     {
-    }
-
-    public void Create()
-    {
-      throw new NotImplementedException();
+      ChildEntity = inSymmetry;
     }
   }
 
