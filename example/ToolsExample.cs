@@ -22,7 +22,6 @@ namespace Example
     {
       // The CAD program's side: a part with a material, and a PDM vault holding a folder.
       PartDocument lPart = new PartDocument();
-      lPart.MaterialManagementOperation = lPart.MaterialManagementOperation ?? new MaterialManagementOperation( lPart, 0 );
       lPart.MaterialManagementOperation.MaterialDocument = new MaterialDocument();
       DocumentId lPartId = DocumentsHost.MakeDocumentId( lPart );
       PdmClient lOldClient = PdmClientStore.CurrentPdmClient;

@@ -247,7 +247,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       EnclosingCylinderLengthParameterEntity = new ZalsaNia.Kernel.DB.Parameters.ParameterEntity( this, 0 );
     }
 
-    public MaterialManagementOperation MaterialManagementOperation { get; set; }
+    public MaterialManagementOperation MaterialManagementOperation { get; }
 
     public PartEnclosingBoxManagementOperation EnclosingBoxManagementOperation { get; set; }
 
@@ -293,14 +293,10 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     public DesignDocument MakeDerivedPart(INodeObject inOwner, bool inUseDefaultTemplate)
     {
       PartDocument lPart = (PartDocument) MakeDerivation( new PartDocument(), inOwner, false );
-      if ( lPart.MaterialManagementOperation == null )
-      {
-        lPart.MaterialManagementOperation = new MaterialManagementOperation( lPart, 0 );
-      }
       MaterialManagementOperation lMaterials = lPart.MaterialManagementOperation;
-      lMaterials.MaterialDocument = MaterialManagementOperation?.MaterialDocument;
-      lMaterials.CoatingDocument = MaterialManagementOperation?.CoatingDocument;
-      lMaterials.FinishingDocument = MaterialManagementOperation?.FinishingDocument;
+      lMaterials.MaterialDocument = MaterialManagementOperation.MaterialDocument;
+      lMaterials.CoatingDocument = MaterialManagementOperation.CoatingDocument;
+      lMaterials.FinishingDocument = MaterialManagementOperation.FinishingDocument;
       lMaterials.IsMaterialDerived = true;
       lMaterials.IsCoatingDerived = true;
       lMaterials.IsFinishingDerived = true;

@@ -110,7 +110,6 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     public void MirrorAndDerivedDocumentsAreMadeUnderTheOwnerAndLinked()
     {
       PartDocument lPart = new PartDocument();
-      lPart.MaterialManagementOperation = lPart.MaterialManagementOperation ?? new MaterialManagementOperation( lPart, 0 );
       MaterialDocument lMaterial = new MaterialDocument();
       CoatingDocument lCoating = new CoatingDocument();
       lPart.MaterialManagementOperation.MaterialDocument = lMaterial;
