@@ -1,5 +1,5 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Simulations.Operations.
-using System;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Configurations;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.Simulations.Scenarios;
@@ -25,12 +25,16 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
 
     public bool IsRefreshAuto { get; set; }
 
-    public void Create()
+    /// <summary>
+    /// Files the operation in its document and makes its simulation (its child entity) in the
+    /// simulations folder.
+    /// </summary>
+    public new void Create()
     {
-      throw new NotImplementedException();
+      base.Create();
+      ChildEntity = new SimulationEntity( OwnerDocument, 0 );
+      SimulationsFolderEntity.GetOrCreateFolder( (AssemblyDocument)OwnerDocument ).AddEntity( ChildEntity );
     }
-
-    public Entity ChildEntity { get; set; }
   }
 
   public class ScenariosManagementOperation : Operation
@@ -40,14 +44,27 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     {
     }
 
+    /// <summary>
+    /// The document's scenarios management; made once, with its scenarios folder as its child.
+    /// </summary>
     public static ScenariosManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      ScenariosManagementOperation lManagement = inDocument.LocalOperations.OfType<ScenariosManagementOperation>().FirstOrDefault();
+      if ( lManagement == null )
+      {
+        lManagement = new ScenariosManagementOperation( inDocument, 0 );
+        lManagement.ChildEntity = new ScenariosFolderEntity( inDocument, 0 );
+        lManagement.Create();
+      }
+      return lManagement;
     }
 
+    /// <summary>
+    /// Files the scenario in the scenarios folder.
+    /// </summary>
     public void AddScenario(ScenarioEntity inScenario)
     {
-      throw new NotImplementedException();
+      ChildEntity.AddEntity( inScenario );
     }
   }
 
@@ -58,14 +75,27 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     {
     }
 
+    /// <summary>
+    /// The document's tasks management; made once, with its tasks folder as its child.
+    /// </summary>
     public static TasksManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      TasksManagementOperation lManagement = inDocument.LocalOperations.OfType<TasksManagementOperation>().FirstOrDefault();
+      if ( lManagement == null )
+      {
+        lManagement = new TasksManagementOperation( inDocument, 0 );
+        lManagement.ChildEntity = new TasksFolderEntity( inDocument, 0 );
+        lManagement.Create();
+      }
+      return lManagement;
     }
 
+    /// <summary>
+    /// Files the task in the tasks folder.
+    /// </summary>
     public void AddTask(TaskDefinitionEntity inTask)
     {
-      throw new NotImplementedException();
+      ChildEntity.AddEntity( inTask );
     }
   }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Simulations.Scenarios.
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.Simulations.Tasks;
 using ZalsaNia.Kernel.DB.Entities;
@@ -13,33 +13,52 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
     {
     }
 
-    public int TrackCount { get; set; }
+    public int TrackCount => tracks.Count;
 
-    public IEnumerable<ScenarioTrack> Tracks { get; set; }
+    public IEnumerable<ScenarioTrack> Tracks => tracks.ToArray();
 
-    public int TaskCount { get; set; }
+    public int TaskCount => tasks.Count;
 
-    public IEnumerable<ScenarioTaskEntity> Tasks { get; set; }
+    public IEnumerable<ScenarioTaskEntity> Tasks => tasks.ToArray();
+
+    /// <summary>
+    /// The time at which the last task entry starts; set by <see cref="UpdateDuration"/>.
+    /// </summary>
+    public double Duration { get; private set; }
 
     public void ClearTracks()
     {
-      throw new NotImplementedException();
+      tracks.Clear();
     }
 
     public void AddTrack(ScenarioTrack inTrack)
     {
-      throw new NotImplementedException();
+      tracks.Add( inTrack );
     }
 
+    /// <summary>
+    /// Makes a task entry of the scenario for the task definition, starting at the given time.
+    /// </summary>
     public ScenarioTaskEntity InsertTask(ZalsaNia.Kernel.DB.Parameters.SmartReal inStartTime, TaskDefinitionEntity inTask)
     {
-      throw new NotImplementedException();
+      ScenarioTaskEntity lTask = new ScenarioTaskEntity( OwnerDocument, 0 );
+      lTask.StartTime = inStartTime;
+      lTask.Definition = inTask;
+      tasks.Add( lTask );
+      return lTask;
     }
 
+    /// <summary>
+    /// Works the duration out from the task entries' start times.
+    /// </summary>
     public void UpdateDuration()
     {
-      throw new NotImplementedException();
+      Duration = tasks.Select( t => t.StartTime?.Value ?? 0.0 ).DefaultIfEmpty( 0.0 ).Max();
     }
+
+    private readonly List<ScenarioTrack> tracks = new List<ScenarioTrack>();
+
+    private readonly List<ScenarioTaskEntity> tasks = new List<ScenarioTaskEntity>();
   }
 
   public class ScenarioTaskEntity : Entity
@@ -62,6 +81,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
   {
     public ScenarioTrack(object inOwner, byte inId, string inName)
     {
+      Id = inId;
+      Name = inName;
     }
 
     public byte Id { get; set; }
@@ -76,11 +97,12 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
     {
     }
 
+    /// <summary>
+    /// The document's scenarios folder, or null when it has none (or for no document).
+    /// </summary>
     public static ScenariosFolderEntity GetFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument?.Elements.OfType<ScenariosFolderEntity>().FirstOrDefault();
     }
-
-    public IEnumerable<Entity> DeepEntities { get; set; }
   }
 }

@@ -1,6 +1,6 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Simulations.Tasks.
-using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.Forces;
 using ZalsaNia.Cad.Design.DB.Joints;
@@ -17,6 +17,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
   {
     public ForceDriving(object inOwner, ForceDefinitionEntity inForce)
     {
+      Force = inForce;
     }
 
     public ForceDefinitionEntity Force { get; set; }
@@ -49,7 +50,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
     public ForceDrivingListInElement Drivings { get; set; }
 
-    public Document Document { get; set; }
+    public Document Document => OwnerDocument;
   }
 
   public class GripChangeTaskDefinitionEntity : TaskDefinitionEntity
@@ -62,21 +63,30 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
     public RigidGroupDefinitionEntity GrippingRigidGroup { get; set; }
 
+    /// <summary>
+    /// Adds the gripped rigid groups to the list, in the order they were set.
+    /// </summary>
     public void GetGrippedRigidGroups(EntityList ioRigidGroups)
     {
-      throw new NotImplementedException();
+      foreach ( Entity lRigidGroup in grippedRigidGroups )
+      {
+        ioRigidGroups.Add( lRigidGroup );
+      }
     }
 
     public void SetGrippedRigidGroups(EntityList inRigidGroups)
     {
-      throw new NotImplementedException();
+      grippedRigidGroups = new List<Entity>( inRigidGroups );
     }
+
+    private List<Entity> grippedRigidGroups = new List<Entity>();
   }
 
   public class JointDriving
   {
     public JointDriving(object inOwner, JointDefinitionEntity inJoint)
     {
+      Joint = inJoint;
     }
 
     public JointDefinitionEntity Joint { get; set; }
@@ -118,7 +128,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
     public JointDrivingListInElement Drivings { get; set; }
 
-    public Document Document { get; set; }
+    public Document Document => OwnerDocument;
   }
 
   public class RigidGroupDrivingTaskDefinitionEntity : TaskDefinitionEntity
@@ -149,7 +159,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
     public BooleanListInElement IsCirculars { get; set; }
 
-    public Document Document { get; set; }
+    public Document Document => OwnerDocument;
   }
 
   public enum RigidGroupDrivingType
@@ -174,12 +184,13 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
     {
     }
 
+    /// <summary>
+    /// The document's tasks folder, or null when it has none (or for no document).
+    /// </summary>
     public static TasksFolderEntity GetFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument?.Elements.OfType<TasksFolderEntity>().FirstOrDefault();
     }
-
-    public IEnumerable<Entity> DeepEntities { get; set; }
   }
 
   public class VisibilityChangeTaskDefinitionEntity : TaskDefinitionEntity
@@ -190,14 +201,22 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
     public bool IsHiding { get; set; }
 
+    /// <summary>
+    /// Adds the rigid groups to the list, in the order they were set.
+    /// </summary>
     public void GetRigidGroups(EntityList ioRigidGroups)
     {
-      throw new NotImplementedException();
+      foreach ( Entity lRigidGroup in rigidGroups )
+      {
+        ioRigidGroups.Add( lRigidGroup );
+      }
     }
 
     public void SetRigidGroups(EntityList inRigidGroups)
     {
-      throw new NotImplementedException();
+      rigidGroups = new List<Entity>( inRigidGroups );
     }
+
+    private List<Entity> rigidGroups = new List<Entity>();
   }
 }

@@ -1,6 +1,5 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Simulations.
-using System;
-using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
 
@@ -21,17 +20,21 @@ namespace ZalsaNia.Cad.Design.DB.Simulations
     {
     }
 
+    /// <summary>
+    /// The document's simulations folder, or null when it has none (or for no document).
+    /// </summary>
     public static SimulationsFolderEntity GetFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return inDocument?.Elements.OfType<SimulationsFolderEntity>().FirstOrDefault();
     }
 
+    /// <summary>
+    /// The document's simulations folder, made when it has none.
+    /// </summary>
     public static SimulationsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
     {
-      throw new NotImplementedException();
+      return GetFolder( inDocument ) ?? new SimulationsFolderEntity( inDocument, 0 );
     }
-
-    public IEnumerable<Entity> DeepEntities { get; set; }
 
     public SimulationEntity CurrentSimulation { get; set; }
   }
