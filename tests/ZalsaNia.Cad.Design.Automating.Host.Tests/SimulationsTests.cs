@@ -26,93 +26,89 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
   {
     private static ISimulations Simulations => ZalsaNiaDesignHost.Simulations;
 
+    private readonly AssemblyDocument document = new AssemblyDocument();
+    private readonly RigidGroupDefinitionEntity group;
+    private readonly RigidGroupDefinitionEntity otherGroup;
+    private readonly RevoluteJointDefinitionEntity joint;
+    private readonly ForceDefinitionEntity force;
+    private readonly DBT.RigidGroupDrivingTaskDefinitionEntity groupTask;
+    private readonly DBT.JointsDrivingTaskDefinitionEntity jointsTask;
+    private readonly DBT.ForcesDrivingTaskDefinitionEntity forcesTask;
+    private readonly DBT.VisibilityChangeTaskDefinitionEntity visibilityTask;
+    private readonly DBT.GripChangeTaskDefinitionEntity gripTask;
+
     /// <summary>
-    /// The CAD side's mechanism: a rigid group, a joint, a force and one task of each kind.
+    /// The CAD side's mechanism: two rigid groups, a joint, a force and one task of each kind.
     /// </summary>
-    private class Mechanism
+    public SimulationsTests()
     {
-      public readonly AssemblyDocument Document = new AssemblyDocument();
-      public readonly RigidGroupDefinitionEntity Group;
-      public readonly RigidGroupDefinitionEntity OtherGroup;
-      public readonly RevoluteJointDefinitionEntity Joint;
-      public readonly ForceDefinitionEntity Force;
-      public readonly DBT.RigidGroupDrivingTaskDefinitionEntity GroupTask;
-      public readonly DBT.JointsDrivingTaskDefinitionEntity JointsTask;
-      public readonly DBT.ForcesDrivingTaskDefinitionEntity ForcesTask;
-      public readonly DBT.VisibilityChangeTaskDefinitionEntity VisibilityTask;
-      public readonly DBT.GripChangeTaskDefinitionEntity GripTask;
+      group = new RigidGroupDefinitionEntity( document, 0 );
+      otherGroup = new RigidGroupDefinitionEntity( document, 0 );
+      joint = new RevoluteJointDefinitionEntity( document, 0 );
+      force = new ForceDefinitionEntity( document, 0 );
 
-      public Mechanism()
+      groupTask = new DBT.RigidGroupDrivingTaskDefinitionEntity( document, 0 );
+      groupTask.DrivingType = DBT.RigidGroupDrivingType.Conveyer;
+      groupTask.RigidGroup = group;
+      groupTask.DrivingFrame = new SmartFrame( new SmartPoint( 1, 2, 3 ), new SmartDirection( 0, 0, 1 ) );
+      groupTask.TimeHandles = Handles( UnitType.Duration, 0, 2 );
+      groupTask.RotationXHandles = Handles( UnitType.Angle, 0.1, 0.2 );
+      groupTask.RotationYHandles = Handles( UnitType.Angle, 0.3, 0.4 );
+      groupTask.RotationZHandles = Handles( UnitType.Angle, 0.5, 0.6 );
+      groupTask.TranslationXHandles = Handles( UnitType.Length, 1, 2 );
+      groupTask.TranslationYHandles = Handles( UnitType.Length, 3, 4 );
+      groupTask.TranslationZHandles = Handles( UnitType.Length, 5, 6 );
+      groupTask.IsCirculars = new BooleanListInElement( null ) { true, false };
+
+      jointsTask = new DBT.JointsDrivingTaskDefinitionEntity( document, 0 );
+      jointsTask.DrivingType = DBT.JointDrivingType.Conjoint;
+      jointsTask.InterpolationType = DBT.JointDrivingInterpolationType.Linear;
+      jointsTask.TimeHandles = Handles( UnitType.Duration, 0, 1, 3 );
+      jointsTask.Drivings = new DBT.JointDrivingListInElement( null ) { new DBT.JointDriving( null, joint ) { DrivingValueHandles = Handles( UnitType.Angle, 0, 0.5, 1 ) } };
+
+      forcesTask = new DBT.ForcesDrivingTaskDefinitionEntity( document, 0 );
+      forcesTask.InterpolationType = DBT.ForceDrivingInterpolationType.Hermite;
+      forcesTask.TimeHandles = Handles( UnitType.Duration, 0, 4 );
+      forcesTask.Drivings = new DBT.ForceDrivingListInElement( null ) { new DBT.ForceDriving( null, force ) { ValueHandles = Handles( UnitType.Length, 10, 20 ) } };
+
+      visibilityTask = new DBT.VisibilityChangeTaskDefinitionEntity( document, 0 );
+      visibilityTask.IsHiding = true;
+      visibilityTask.SetRigidGroups( new EntityList( new Entity[] { otherGroup, group } ) );
+
+      gripTask = new DBT.GripChangeTaskDefinitionEntity( document, 0 );
+      gripTask.IsGripping = true;
+      gripTask.GrippingRigidGroup = group;
+      gripTask.SetGrippedRigidGroups( new EntityList( new Entity[] { otherGroup } ) );
+
+      foreach ( DBT.TaskDefinitionEntity lTask in new DBT.TaskDefinitionEntity[] { groupTask, jointsTask, forcesTask, visibilityTask, gripTask } )
       {
-        Group = new RigidGroupDefinitionEntity( Document, 0 );
-        OtherGroup = new RigidGroupDefinitionEntity( Document, 0 );
-        Joint = new RevoluteJointDefinitionEntity( Document, 0 );
-        Force = new ForceDefinitionEntity( Document, 0 );
-
-        GroupTask = new DBT.RigidGroupDrivingTaskDefinitionEntity( Document, 0 );
-        GroupTask.DrivingType = DBT.RigidGroupDrivingType.Conveyer;
-        GroupTask.RigidGroup = Group;
-        GroupTask.DrivingFrame = new SmartFrame( new SmartPoint( 1, 2, 3 ), new SmartDirection( 0, 0, 1 ) );
-        GroupTask.TimeHandles = Handles( UnitType.Duration, 0, 2 );
-        GroupTask.RotationXHandles = Handles( UnitType.Angle, 0.1, 0.2 );
-        GroupTask.RotationYHandles = Handles( UnitType.Angle, 0.3, 0.4 );
-        GroupTask.RotationZHandles = Handles( UnitType.Angle, 0.5, 0.6 );
-        GroupTask.TranslationXHandles = Handles( UnitType.Length, 1, 2 );
-        GroupTask.TranslationYHandles = Handles( UnitType.Length, 3, 4 );
-        GroupTask.TranslationZHandles = Handles( UnitType.Length, 5, 6 );
-        GroupTask.IsCirculars = new BooleanListInElement( null ) { true, false };
-
-        JointsTask = new DBT.JointsDrivingTaskDefinitionEntity( Document, 0 );
-        JointsTask.DrivingType = DBT.JointDrivingType.Conjoint;
-        JointsTask.InterpolationType = DBT.JointDrivingInterpolationType.Linear;
-        JointsTask.TimeHandles = Handles( UnitType.Duration, 0, 1, 3 );
-        JointsTask.Drivings = new DBT.JointDrivingListInElement( null ) { new DBT.JointDriving( null, Joint ) { DrivingValueHandles = Handles( UnitType.Angle, 0, 0.5, 1 ) } };
-
-        ForcesTask = new DBT.ForcesDrivingTaskDefinitionEntity( Document, 0 );
-        ForcesTask.InterpolationType = DBT.ForceDrivingInterpolationType.Hermite;
-        ForcesTask.TimeHandles = Handles( UnitType.Duration, 0, 4 );
-        ForcesTask.Drivings = new DBT.ForceDrivingListInElement( null ) { new DBT.ForceDriving( null, Force ) { ValueHandles = Handles( UnitType.Length, 10, 20 ) } };
-
-        VisibilityTask = new DBT.VisibilityChangeTaskDefinitionEntity( Document, 0 );
-        VisibilityTask.IsHiding = true;
-        VisibilityTask.SetRigidGroups( new EntityList( new Entity[] { OtherGroup, Group } ) );
-
-        GripTask = new DBT.GripChangeTaskDefinitionEntity( Document, 0 );
-        GripTask.IsGripping = true;
-        GripTask.GrippingRigidGroup = Group;
-        GripTask.SetGrippedRigidGroups( new EntityList( new Entity[] { OtherGroup } ) );
-
-        DBT.TaskDefinitionEntity[] lTasks = { GroupTask, JointsTask, ForcesTask, VisibilityTask, GripTask };
-        foreach ( DBT.TaskDefinitionEntity lTask in lTasks )
-        {
-          TasksManagementOperation.GetOrCreateManagement( Document ).AddTask( lTask );
-        }
+        TasksManagementOperation.GetOrCreateManagement( document ).AddTask( lTask );
       }
+    }
 
-      /// <summary>
-      /// A scenario of two tracks: the group task on track 1 at 0 s, the joints task on track 2 at 1.5 s.
-      /// </summary>
-      public ScenarioEntity MakeScenario()
-      {
-        ScenarioEntity lScenario = new ScenarioEntity( Document, 0 );
-        lScenario.AddTrack( new ScenarioTrack( null, 1, "Arm" ) );
-        lScenario.AddTrack( new ScenarioTrack( null, 2, "Gripper" ) );
-        lScenario.InsertTask( new DBReal( 0 ), GroupTask ).TrackId = 1;
-        ScenarioTaskEntity lEntry = lScenario.InsertTask( new DBReal( 1.5 ), JointsTask );
-        lEntry.TrackId = 2;
-        lEntry.IsActive = true;
-        lScenario.UpdateDuration();
-        ScenariosManagementOperation.GetOrCreateManagement( Document ).AddScenario( lScenario );
-        return lScenario;
-      }
+    /// <summary>
+    /// A scenario of two tracks: the group task on track 1 at 0 s, the joints task on track 2 at 1.5 s.
+    /// </summary>
+    private ScenarioEntity MakeScenario()
+    {
+      ScenarioEntity lScenario = new ScenarioEntity( document, 0 );
+      lScenario.AddTrack( new ScenarioTrack( null, 1, "Arm" ) );
+      lScenario.AddTrack( new ScenarioTrack( null, 2, "Gripper" ) );
+      lScenario.InsertTask( new DBReal( 0 ), groupTask ).TrackId = 1;
+      ScenarioTaskEntity lEntry = lScenario.InsertTask( new DBReal( 1.5 ), jointsTask );
+      lEntry.TrackId = 2;
+      lEntry.IsActive = true;
+      lScenario.UpdateDuration();
+      ScenariosManagementOperation.GetOrCreateManagement( document ).AddScenario( lScenario );
+      return lScenario;
+    }
 
-      public SimulationEntity MakeSimulation( ScenarioEntity inScenario )
-      {
-        KinematicsSimulationCreation lCreation = new KinematicsSimulationCreation( Document, 0 );
-        lCreation.Scenario = inScenario;
-        lCreation.Create();
-        return (SimulationEntity)lCreation.ChildEntity;
-      }
+    private SimulationEntity MakeSimulation( ScenarioEntity inScenario )
+    {
+      KinematicsSimulationCreation lCreation = new KinematicsSimulationCreation( document, 0 );
+      lCreation.Scenario = inScenario;
+      lCreation.Create();
+      return (SimulationEntity)lCreation.ChildEntity;
     }
 
     private static SmartRealHandleListInElement Handles( UnitType inUnit, params double[] inValues )
@@ -122,28 +118,28 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
       return lHandles;
     }
 
+    private static void Refused( Action inAction ) => AssertRefused<UnauthorizedAccessException>( inAction );
+
     private static double[] Values( IEnumerable<SmartReal> inValues ) => inValues.Select( v => v.Value ).ToArray();
 
     [Fact]
     public void TasksAreListedWithTheirKinds()
     {
-      Mechanism lMechanism = new Mechanism();
       Assert.Empty( Simulations.GetTasks( Id( new AssemblyDocument() ) ) );
-      List<ElementId> lTasks = Simulations.GetTasks( Id( lMechanism.Document ) );
-      Assert.Equal( new[] { Id( lMechanism.GroupTask ), Id( lMechanism.JointsTask ), Id( lMechanism.ForcesTask ), Id( lMechanism.VisibilityTask ), Id( lMechanism.GripTask ) }, lTasks );
+      List<ElementId> lTasks = Simulations.GetTasks( Id( document ) );
+      Assert.Equal( new[] { Id( groupTask ), Id( jointsTask ), Id( forcesTask ), Id( visibilityTask ), Id( gripTask ) }, lTasks );
       Assert.Equal( new[] { TaskType.RigidGroupDrivingTask, TaskType.JointsDrivingTask, TaskType.ForcesDrivingTask, TaskType.VisibilityChangeTask, TaskType.GripChangeTask }, lTasks.Select( Simulations.GetTaskType ).ToArray() );
-      Assert.Equal( TaskType.None, Simulations.GetTaskType( Id( lMechanism.Group ) ) );
+      Assert.Equal( TaskType.None, Simulations.GetTaskType( Id( group ) ) );
     }
 
     [Fact]
     public void RigidGroupDrivingTaskIsRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Simulations.GetRigidGroupDrivingTask( Id( lMechanism.GroupTask ), out RigidGroupDrivingType lType, out ElementId lGroup, out SmartFrame3D lFrame,
+      Simulations.GetRigidGroupDrivingTask( Id( groupTask ), out RigidGroupDrivingType lType, out ElementId lGroup, out SmartFrame3D lFrame,
         out List<SmartReal> lTimes, out List<SmartReal> lRx, out List<SmartReal> lRy, out List<SmartReal> lRz,
         out List<SmartReal> lTx, out List<SmartReal> lTy, out List<SmartReal> lTz, out List<bool> lCirculars );
       Assert.Equal( RigidGroupDrivingType.Conveyer, lType );
-      Assert.Equal( Id( lMechanism.Group ), lGroup );
+      Assert.Equal( Id( group ), lGroup );
       Assert.Equal( new[] { 1.0, 2, 3 }, new[] { lFrame.Origin.X, lFrame.Origin.Y, lFrame.Origin.Z } );
       Assert.Equal( new[] { 0.0, 2 }, Values( lTimes ) );
       Assert.Equal( new[] { 0.1, 0.2, 0.3, 0.4, 0.5, 0.6 }, Values( lRx.Concat( lRy ).Concat( lRz ) ) );
@@ -154,109 +150,100 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     [Fact]
     public void JointsDrivingTaskIsRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Simulations.GetJointsDrivingTask( Id( lMechanism.JointsTask ), out JointDrivingType lType, out JointDrivingInterpolationType lInterpolation,
+      Simulations.GetJointsDrivingTask( Id( jointsTask ), out JointDrivingType lType, out JointDrivingInterpolationType lInterpolation,
         out List<SmartReal> lTimes, out List<ElementId> lJoints, out List<List<SmartReal>> lValues );
       Assert.Equal( JointDrivingType.Conjoint, lType );
       Assert.Equal( JointDrivingInterpolationType.Linear, lInterpolation );
       Assert.Equal( new[] { 0.0, 1, 3 }, Values( lTimes ) );
-      Assert.Equal( new[] { Id( lMechanism.Joint ) }, lJoints );
+      Assert.Equal( new[] { Id( joint ) }, lJoints );
       Assert.Equal( new[] { 0.0, 0.5, 1 }, Values( lValues.Single() ) );
     }
 
     [Fact]
     public void ForcesDrivingTaskIsRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Simulations.GetForcesDrivingTask( Id( lMechanism.ForcesTask ), out ForceDrivingInterpolationType lInterpolation,
+      Simulations.GetForcesDrivingTask( Id( forcesTask ), out ForceDrivingInterpolationType lInterpolation,
         out List<SmartReal> lTimes, out List<ElementId> lForces, out List<List<SmartReal>> lValues );
       Assert.Equal( ForceDrivingInterpolationType.Hermite, lInterpolation );
       Assert.Equal( new[] { 0.0, 4 }, Values( lTimes ) );
-      Assert.Equal( new[] { Id( lMechanism.Force ) }, lForces );
+      Assert.Equal( new[] { Id( force ) }, lForces );
       Assert.Equal( new[] { 10.0, 20 }, Values( lValues.Single() ) );
     }
 
     [Fact]
     public void VisibilityChangeTaskIsRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Simulations.GetVisibilityChangeTask( Id( lMechanism.VisibilityTask ), out bool lIsHiding, out List<ElementId> lGroups );
+      Simulations.GetVisibilityChangeTask( Id( visibilityTask ), out bool lIsHiding, out List<ElementId> lGroups );
       Assert.True( lIsHiding );
-      Assert.Equal( new[] { Id( lMechanism.OtherGroup ), Id( lMechanism.Group ) }, lGroups );
+      Assert.Equal( new[] { Id( otherGroup ), Id( group ) }, lGroups );
     }
 
     [Fact]
     public void GripChangeTaskIsRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Simulations.GetGripChangeTask( Id( lMechanism.GripTask ), out bool lIsGripping, out ElementId lGripping, out List<ElementId> lGripped );
+      Simulations.GetGripChangeTask( Id( gripTask ), out bool lIsGripping, out ElementId lGripping, out List<ElementId> lGripped );
       Assert.True( lIsGripping );
-      Assert.Equal( Id( lMechanism.Group ), lGripping );
-      Assert.Equal( new[] { Id( lMechanism.OtherGroup ) }, lGripped );
+      Assert.Equal( Id( group ), lGripping );
+      Assert.Equal( new[] { Id( otherGroup ) }, lGripped );
     }
 
     [Fact]
     public void OutOfRangeStoredTypesMakeTheGettersThrow()
     {
-      Mechanism lMechanism = new Mechanism();
-      lMechanism.GroupTask.DrivingType = (DBT.RigidGroupDrivingType)7;
-      lMechanism.JointsTask.InterpolationType = (DBT.JointDrivingInterpolationType)7;
-      lMechanism.ForcesTask.InterpolationType = (DBT.ForceDrivingInterpolationType)7;
-      Assert.Equal( "Invalid driving type.", Assert.Throws<Exception>( () => Simulations.GetRigidGroupDrivingTask( Id( lMechanism.GroupTask ),
+      groupTask.DrivingType = (DBT.RigidGroupDrivingType)7;
+      jointsTask.InterpolationType = (DBT.JointDrivingInterpolationType)7;
+      forcesTask.InterpolationType = (DBT.ForceDrivingInterpolationType)7;
+      Assert.Equal( "Invalid driving type.", Assert.Throws<Exception>( () => Simulations.GetRigidGroupDrivingTask( Id( groupTask ),
         out _, out _, out _, out _, out _, out _, out _, out _, out _, out _, out _ ) ).Message );
-      Assert.Equal( "Invalid interpolation type.", Assert.Throws<Exception>( () => Simulations.GetJointsDrivingTask( Id( lMechanism.JointsTask ),
+      Assert.Equal( "Invalid interpolation type.", Assert.Throws<Exception>( () => Simulations.GetJointsDrivingTask( Id( jointsTask ),
         out _, out _, out _, out _, out _ ) ).Message );
-      Assert.Equal( "Invalid interpolation type.", Assert.Throws<Exception>( () => Simulations.GetForcesDrivingTask( Id( lMechanism.ForcesTask ),
+      Assert.Equal( "Invalid interpolation type.", Assert.Throws<Exception>( () => Simulations.GetForcesDrivingTask( Id( forcesTask ),
         out _, out _, out _, out _ ) ).Message );
     }
 
     [Fact]
     public void SettingOrCreatingTasksIsRefusedAndChangesNothing()
     {
-      Mechanism lMechanism = new Mechanism();
-      DocumentId lDocument = Id( lMechanism.Document );
-      ElementId lGroup = Id( lMechanism.Group );
+      DocumentId lDocument = Id( document );
+      ElementId lGroup = Id( group );
       List<SmartReal> lReals = new List<SmartReal> { new SmartReal( 9 ) };
       List<bool> lBools = new List<bool> { true };
-      List<ElementId> lJoints = new List<ElementId> { Id( lMechanism.Joint ) };
-      List<ElementId> lForces = new List<ElementId> { Id( lMechanism.Force ) };
-      List<List<SmartReal>> lValues = new List<List<SmartReal>> { lReals };
       List<ElementId> lGroups = new List<ElementId> { lGroup };
+      List<List<SmartReal>> lValues = new List<List<SmartReal>> { lReals };
       SmartFrame3D lFrame = new SmartFrame3D( new SmartPoint3D( 0, 0, 0 ), new SmartDirection3D( 1, 0, 0 ) );
       Modifying( () =>
       {
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.SetRigidGroupDrivingTask( Id( lMechanism.GroupTask ), RigidGroupDrivingType.Direct, lGroup, lFrame, lReals, lReals, lReals, lReals, lReals, lReals, lReals, lBools ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateRigidGroupDrivingTask( lDocument, RigidGroupDrivingType.Direct, lGroup, lFrame, lReals, lReals, lReals, lReals, lReals, lReals, lReals, lBools ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.SetJointsDrivingTask( Id( lMechanism.JointsTask ), JointDrivingType.Direct, JointDrivingInterpolationType.None, lReals, lJoints, lValues ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateJointsDrivingTask( lDocument, JointDrivingType.Direct, JointDrivingInterpolationType.None, lReals, lJoints, lValues ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.SetForcesDrivingTask( Id( lMechanism.ForcesTask ), ForceDrivingInterpolationType.None, lReals, lForces, lValues ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateForcesDrivingTask( lDocument, ForceDrivingInterpolationType.None, lReals, lForces, lValues ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.SetVisibilityChangeTask( Id( lMechanism.VisibilityTask ), false, lGroups ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateVisibilityChangeTask( lDocument, false, lGroups ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.SetGripChangeTask( Id( lMechanism.GripTask ), false, lGroup, lGroups ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateGripChangeTask( lDocument, false, lGroup, lGroups ) );
+        Refused( () => Simulations.SetRigidGroupDrivingTask( Id( groupTask ), RigidGroupDrivingType.Direct, lGroup, lFrame, lReals, lReals, lReals, lReals, lReals, lReals, lReals, lBools ) );
+        Refused( () => Simulations.CreateRigidGroupDrivingTask( lDocument, RigidGroupDrivingType.Direct, lGroup, lFrame, lReals, lReals, lReals, lReals, lReals, lReals, lReals, lBools ) );
+        Refused( () => Simulations.SetJointsDrivingTask( Id( jointsTask ), JointDrivingType.Direct, JointDrivingInterpolationType.None, lReals, new List<ElementId> { Id( joint ) }, lValues ) );
+        Refused( () => Simulations.CreateJointsDrivingTask( lDocument, JointDrivingType.Direct, JointDrivingInterpolationType.None, lReals, new List<ElementId> { Id( joint ) }, lValues ) );
+        Refused( () => Simulations.SetForcesDrivingTask( Id( forcesTask ), ForceDrivingInterpolationType.None, lReals, new List<ElementId> { Id( force ) }, lValues ) );
+        Refused( () => Simulations.CreateForcesDrivingTask( lDocument, ForceDrivingInterpolationType.None, lReals, new List<ElementId> { Id( force ) }, lValues ) );
+        Refused( () => Simulations.SetVisibilityChangeTask( Id( visibilityTask ), false, lGroups ) );
+        Refused( () => Simulations.CreateVisibilityChangeTask( lDocument, false, lGroups ) );
+        Refused( () => Simulations.SetGripChangeTask( Id( gripTask ), false, lGroup, lGroups ) );
+        Refused( () => Simulations.CreateGripChangeTask( lDocument, false, lGroup, lGroups ) );
       } );
       Assert.Equal( 5, Simulations.GetTasks( lDocument ).Count );
-      Assert.Equal( DBT.RigidGroupDrivingType.Conveyer, lMechanism.GroupTask.DrivingType );
-      Assert.Equal( 1.0, lMechanism.GroupTask.DrivingFrame.Origin.X );
-      Assert.Equal( 3, lMechanism.JointsTask.TimeHandles.Count );
-      Assert.Equal( DBT.ForceDrivingInterpolationType.Hermite, lMechanism.ForcesTask.InterpolationType );
-      Assert.True( lMechanism.VisibilityTask.IsHiding );
-      Assert.True( lMechanism.GripTask.IsGripping );
+      Assert.Equal( DBT.RigidGroupDrivingType.Conveyer, groupTask.DrivingType );
+      Assert.Equal( 1.0, groupTask.DrivingFrame.Origin.X );
+      Assert.Equal( 3, jointsTask.TimeHandles.Count );
+      Assert.Equal( DBT.ForceDrivingInterpolationType.Hermite, forcesTask.InterpolationType );
+      Assert.True( visibilityTask.IsHiding );
+      Assert.True( gripTask.IsGripping );
     }
 
     [Fact]
     public void ScenariosAreListedAndRead()
     {
-      Mechanism lMechanism = new Mechanism();
-      Assert.Empty( Simulations.GetScenarios( Id( lMechanism.Document ) ) );
-      ScenarioEntity lScenario = lMechanism.MakeScenario();
-      Assert.Equal( new[] { Id( lScenario ) }, Simulations.GetScenarios( Id( lMechanism.Document ) ) );
+      Assert.Empty( Simulations.GetScenarios( Id( document ) ) );
+      ScenarioEntity lScenario = MakeScenario();
+      Assert.Equal( new[] { Id( lScenario ) }, Simulations.GetScenarios( Id( document ) ) );
       Simulations.GetScenario( Id( lScenario ), out List<byte> lTrackIds, out List<string> lTrackNames, out List<ElementId> lTaskIds,
         out List<bool> lIsActives, out List<SmartReal> lStartTimes, out List<byte> lTaskTrackIds );
       Assert.Equal( new byte[] { 1, 2 }, lTrackIds );
       Assert.Equal( new[] { "Arm", "Gripper" }, lTrackNames );
-      Assert.Equal( new[] { Id( lMechanism.GroupTask ), Id( lMechanism.JointsTask ) }, lTaskIds );
+      Assert.Equal( new[] { Id( groupTask ), Id( jointsTask ) }, lTaskIds );
       Assert.Equal( new[] { false, true }, lIsActives );
       Assert.Equal( new[] { 0.0, 1.5 }, Values( lStartTimes ) );
       Assert.Equal( new byte[] { 1, 2 }, lTaskTrackIds );
@@ -265,14 +252,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     [Fact]
     public void CreatingScenariosOrSimulationsIsRefusedAndChangesNothing()
     {
-      Mechanism lMechanism = new Mechanism();
-      DocumentId lDocument = Id( lMechanism.Document );
-      ScenarioEntity lScenario = lMechanism.MakeScenario();
+      DocumentId lDocument = Id( document );
+      ScenarioEntity lScenario = MakeScenario();
       Modifying( () =>
       {
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateScenario( lDocument, new List<byte> { 1 }, new List<string> { "T" },
-          new List<ElementId> { Id( lMechanism.GripTask ) }, new List<bool> { true }, new List<SmartReal> { new SmartReal( 0 ) }, new List<byte> { 1 } ) );
-        AssertRefused<UnauthorizedAccessException>( () => Simulations.CreateKinematicsSimulation( lDocument, ElementId.Empty, Id( lScenario ),
+        Refused( () => Simulations.CreateScenario( lDocument, new List<byte> { 1 }, new List<string> { "T" },
+          new List<ElementId> { Id( gripTask ) }, new List<bool> { true }, new List<SmartReal> { new SmartReal( 0 ) }, new List<byte> { 1 } ) );
+        Refused( () => Simulations.CreateKinematicsSimulation( lDocument, ElementId.Empty, Id( lScenario ),
           new SmartInteger( 25 ), new SmartInteger( 4 ), true ) );
       } );
       Assert.Single( Simulations.GetScenarios( lDocument ) );
@@ -282,25 +268,18 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     [Fact]
     public void SimulationsAreListedAndMadeCurrent()
     {
-      Mechanism lMechanism = new Mechanism();
-      DocumentId lDocument = Id( lMechanism.Document );
+      DocumentId lDocument = Id( document );
       Assert.Empty( Simulations.GetSimulations( lDocument ) );
       Assert.Equal( ElementId.Empty, Simulations.GetCurrentSimulation( lDocument ) );
-      SimulationEntity lSimulation = lMechanism.MakeSimulation( lMechanism.MakeScenario() );
+      SimulationEntity lLoose = new SimulationEntity( document, 0 );
+      Assert.Throws<InvalidOperationException>( () => Simulations.SetCurrentSimulation( lDocument, Id( lLoose ) ) );
+      Assert.Null( SimulationsFolderEntity.GetFolder( document ) );
+      Modifying( () => Simulations.SetCurrentSimulation( lDocument, Id( lLoose ) ) );
+      Assert.Equal( Id( lLoose ), Simulations.GetCurrentSimulation( lDocument ) );
+      SimulationEntity lSimulation = MakeSimulation( MakeScenario() );
       Assert.Equal( new[] { Id( lSimulation ) }, Simulations.GetSimulations( lDocument ) );
-      Assert.Throws<InvalidOperationException>( () => Simulations.SetCurrentSimulation( lDocument, Id( lSimulation ) ) );
-      Assert.Equal( ElementId.Empty, Simulations.GetCurrentSimulation( lDocument ) );
       Modifying( () => Simulations.SetCurrentSimulation( lDocument, Id( lSimulation ) ) );
       Assert.Equal( Id( lSimulation ), Simulations.GetCurrentSimulation( lDocument ) );
-    }
-
-    [Fact]
-    public void SettingTheCurrentSimulationMakesTheFolderWhenNeeded()
-    {
-      Mechanism lMechanism = new Mechanism();
-      SimulationEntity lSimulation = new SimulationEntity( lMechanism.Document, 0 );
-      Modifying( () => Simulations.SetCurrentSimulation( Id( lMechanism.Document ), Id( lSimulation ) ) );
-      Assert.Equal( Id( lSimulation ), Simulations.GetCurrentSimulation( Id( lMechanism.Document ) ) );
     }
   }
 }
