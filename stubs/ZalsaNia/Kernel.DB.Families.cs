@@ -27,7 +27,6 @@ namespace ZalsaNia.Kernel.DB.Families
 
     public void UpdateSignature()
     {
-      throw new NotImplementedException();
     }
   }
 }
