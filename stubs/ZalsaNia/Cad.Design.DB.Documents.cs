@@ -27,6 +27,9 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     public AssemblyDocument()
     {
       PartsFolderEntity = new PartsFolderEntity( this, 0 );
+      ConfigurationsFolderEntity = new ConfigurationsFolderEntity( this, 0 );
+      DesignConfigurationEntity = new ConfigurationEntity( this, 0 );
+      ConfigurationsFolderEntity.AddEntity( DesignConfigurationEntity );
     }
 
     public InstanceMaker MakeInstanceMaker(SmartFamily inFamily, SmartCode inCode, InstanceDriverValueList inDriverValues, bool inFlag1, bool inFlag2, out DesignDocument outDocument)
@@ -95,16 +98,59 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       throw new NotImplementedException();
     }
 
-    public bool IsMechanism { get; set; }
+    public bool IsMechanism => MechanismStageOperation != null;
 
+    /// <summary>
+    /// Once: makes the rigid groups folder with the ground rigid group, the joints and forces
+    /// folders, the rigid group and joint managements and the mechanism stage.
+    /// </summary>
     public void MakeMechanism(bool inRigidGroups, bool inJoints, bool inForces)
     {
-      throw new NotImplementedException();
+      if ( IsMechanism )
+      {
+        return;
+      }
+      RigidGroupsFolderEntity = new RigidGroupsFolderEntity( this, 0 );
+      GroundRigidGroupEntity = new RigidGroupDefinitionEntity( this, 0 );
+      RigidGroupsFolderEntity.AddEntity( GroundRigidGroupEntity );
+      JointsFolderEntity = new JointsFolderEntity( this, 0 );
+      ForcesFolderEntity = new ForcesFolderEntity( this, 0 );
+      RigidGroupsManagementOperation = new RigidGroupsManagementOperation( this, 0 ) { ChildEntity = RigidGroupsFolderEntity };
+      RigidGroupsManagementOperation.Create();
+      JointsManagementOperation = new JointsManagementOperation( this, 0 ) { ChildEntity = JointsFolderEntity };
+      JointsManagementOperation.Create();
+      MechanismStageOperation = new Operation( this, 0 );
+      MechanismStageOperation.Create();
     }
 
+    /// <summary>
+    /// Deletes what <see cref="MakeMechanism"/> made, with the folders' contents; nothing on a
+    /// plain assembly.
+    /// </summary>
     public void MakeNotMechanism()
     {
-      throw new NotImplementedException();
+      if ( !IsMechanism )
+      {
+        return;
+      }
+      foreach ( Entity lFolder in new Entity[] { RigidGroupsFolderEntity, JointsFolderEntity, ForcesFolderEntity } )
+      {
+        foreach ( Entity lEntity in lFolder.DeepEntities )
+        {
+          ZalsaNia.Kernel.DB.Elements.Element.Delete( lEntity );
+        }
+        ZalsaNia.Kernel.DB.Elements.Element.Delete( lFolder );
+      }
+      ZalsaNia.Kernel.DB.Elements.Element.Delete( RigidGroupsManagementOperation );
+      ZalsaNia.Kernel.DB.Elements.Element.Delete( JointsManagementOperation );
+      ZalsaNia.Kernel.DB.Elements.Element.Delete( MechanismStageOperation );
+      RigidGroupsFolderEntity = null;
+      GroundRigidGroupEntity = null;
+      JointsFolderEntity = null;
+      ForcesFolderEntity = null;
+      RigidGroupsManagementOperation = null;
+      JointsManagementOperation = null;
+      MechanismStageOperation = null;
     }
 
     public RigidGroupsFolderEntity RigidGroupsFolderEntity { get; set; }

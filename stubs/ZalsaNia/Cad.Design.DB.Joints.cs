@@ -1,6 +1,7 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Joints.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.RigidGroups;
 using ZalsaNia.Kernel.DB.D3;
@@ -16,10 +17,6 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     public CylindricalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
     }
-
-    public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
-
-    public RigidGroupDefinitionEntity SecondRigidGroup { get; set; }
 
     public SmartAxis Axis { get; set; }
 
@@ -45,9 +42,16 @@ namespace ZalsaNia.Cad.Design.DB.Joints
 
     public UnitType ActuatableType { get; set; }
 
-    public int RigidGroupCount { get; set; }
+    public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
 
-    public IEnumerable<Entity> RigidGroups { get; set; }
+    public RigidGroupDefinitionEntity SecondRigidGroup { get; set; }
+
+    public int RigidGroupCount => RigidGroups.Count();
+
+    /// <summary>
+    /// The two rigid groups that the joint parents, the first one first.
+    /// </summary>
+    public IEnumerable<Entity> RigidGroups => new Entity[] { FirstRigidGroup, SecondRigidGroup };
   }
 
   public class JointsFolderEntity : Entity
@@ -65,9 +69,12 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     {
     }
 
+    /// <summary>
+    /// Files the joint in its assembly's joints folder.
+    /// </summary>
     public void AddJoint(JointDefinitionEntity inJoint)
     {
-      throw new NotImplementedException();
+      ( (AssemblyDocument) OwnerDocument ).JointsFolderEntity.AddEntity( inJoint );
     }
   }
 
@@ -76,10 +83,6 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     public PrismaticJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
     }
-
-    public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
-
-    public RigidGroupDefinitionEntity SecondRigidGroup { get; set; }
 
     public SmartDirection Direction { get; set; }
 
@@ -99,10 +102,6 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     public RevoluteJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
     }
-
-    public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
-
-    public RigidGroupDefinitionEntity SecondRigidGroup { get; set; }
 
     public SmartAxis Axis { get; set; }
 
@@ -126,10 +125,6 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     public SphericalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
     {
     }
-
-    public RigidGroupDefinitionEntity FirstRigidGroup { get; set; }
-
-    public RigidGroupDefinitionEntity SecondRigidGroup { get; set; }
 
     public SmartPoint Point { get; set; }
 

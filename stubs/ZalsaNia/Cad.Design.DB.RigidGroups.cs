@@ -17,28 +17,37 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
 
     public void RemoveTargetFromOtherRigidGroups(Entity inTarget)
     {
-      throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The group's constituents become the given entities, in their order.
+    /// </summary>
     public void SetTargets(EntityList inTargets)
     {
-      throw new NotImplementedException();
+      targets.Clear();
+      targets.AddRange( inTargets );
     }
 
+    /// <summary>
+    /// Appends the group's constituents, in order, to the list.
+    /// </summary>
     public void GetTargets(bool inFlag, EntityList ioTargets)
     {
-      throw new NotImplementedException();
+      foreach ( Entity lTarget in targets )
+      {
+        ioTargets.Add( lTarget );
+      }
     }
 
     public void AddTarget(Entity inTarget)
     {
-      throw new NotImplementedException();
     }
 
     public void RemoveTarget(Entity inTarget)
     {
-      throw new NotImplementedException();
     }
+
+    private readonly List<Entity> targets = new List<Entity>();
   }
 
   public class RigidGroupsFolderEntity : Entity
@@ -56,9 +65,12 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
     {
     }
 
+    /// <summary>
+    /// Files the rigid group in its assembly's rigid groups folder.
+    /// </summary>
     public void AddRigidGroup(RigidGroupDefinitionEntity inRigidGroup)
     {
-      throw new NotImplementedException();
+      ( (AssemblyDocument) OwnerDocument ).RigidGroupsFolderEntity.AddEntity( inRigidGroup );
     }
   }
 }
