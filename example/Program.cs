@@ -39,6 +39,14 @@ namespace Example
         Console.WriteLine( "MakeMechanism: " + lError.Message );
       }
       ApplicationHost.EndModifying();
+
+      PartsExample.Run();
+      RepresentationsExample.Run();
+      AssembliesExample.Run();
+      BomsExample.Run();
+      MechanismsExample.Run();
+      SimulationsExample.Run();
+      ToolsExample.Run();
     }
   }
 }
