@@ -79,8 +79,8 @@ namespace ZalsaNia.Kernel.UI.Dialogs
         lMenuCommand.ActiveDialog = this;
       }
 
-      form = new Form { Text = lMenuCommand?.Name, FormBorderStyle = FormBorderStyle.FixedDialog, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink };
-      FlowLayoutPanel lButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
+      form = new Form { Text = lMenuCommand?.Name, FormBorderStyle = FormBorderStyle.FixedDialog, ClientSize = new System.Drawing.Size( Width, Height + 36 ) };
+      FlowLayoutPanel lButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
       lButtons.Controls.Add( MakeButton( "Cancel", ( s, e ) => Close() ) );
       lButtons.Controls.Add( MakeButton( "Accept", ( s, e ) => Accept() ) );
       if ( IsPreviousButtonVisible == DialogPreviousButtonVisibility.Visible )
