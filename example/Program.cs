@@ -47,6 +47,7 @@ namespace Example
       MechanismsExample.Run();
       SimulationsExample.Run();
       ToolsExample.Run();
+      DialogExample.Run();
     }
   }
 }
