@@ -42,13 +42,6 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
       third = Include( assembly, subAssembly, null, "S1" );
     }
 
-    private static InclusionOperation Include( AssemblyDocument inAssembly, DesignDocument inDefinition, Kernel.DB.Families.InstanceMaker inMaker, string inName )
-    {
-      InclusionOperation lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inDefinition, inMaker, null, false, null, inName );
-      inAssembly.PositionInclusion( lInclusion, null, true, DB.Positioning.FixedAddingMode.None, -1, null );
-      return lInclusion;
-    }
-
     private ElementId Occurrence( InclusionOperation inInclusion ) => Id( inInclusion.Occurrence );
 
     [Fact]

@@ -48,9 +48,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
 
     private NodeEntity Include( PartDocument inPart, string inName, string inNumber )
     {
-      InclusionOperation lInclusion = assembly.MakeMechanicalDocumentInclusion( inPart, null, null, false, null, inName );
-      assembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
-      NodeEntity lOccurrence = ( NodeEntity )lInclusion.Occurrence;
+      NodeEntity lOccurrence = (NodeEntity) Include( assembly, inPart, null, inName ).Occurrence;
       lOccurrence.OccurrenceProperties = new[]
       {
         new PropertyWithDefinition { Id = NameId, Value = new TXProperty( inName ) },

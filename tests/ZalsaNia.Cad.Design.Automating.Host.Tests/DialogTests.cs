@@ -24,17 +24,10 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     public DialogTests()
     {
       AssemblyDocument lAssembly = new AssemblyDocument();
-      firstPart = (PartEntity) Include( lAssembly, new PartDocument(), "first" );
-      secondPart = (PartEntity) Include( lAssembly, new PartDocument(), "second" );
-      Include( lAssembly, new AssemblyDocument(), "sub" );
+      firstPart = (PartEntity) Include( lAssembly, new PartDocument(), null, "first" ).Occurrence;
+      secondPart = (PartEntity) Include( lAssembly, new PartDocument(), null, "second" ).Occurrence;
+      Include( lAssembly, new AssemblyDocument(), null, "sub" );
       MenuCommand.CurrentDocument = lAssembly;
-    }
-
-    private static NodeEntity Include( AssemblyDocument inAssembly, DesignDocument inDefinition, string inName )
-    {
-      var lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inDefinition, null, null, false, null, inName );
-      inAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
-      return (NodeEntity) lInclusion.Occurrence;
     }
 
     /// <summary>

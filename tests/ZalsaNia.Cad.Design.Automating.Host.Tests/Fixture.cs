@@ -4,6 +4,9 @@ using Xunit;
 using ZalsaNia.Cad.Design.Automating;
 using ZalsaNia.Cad.Design.Automating.Host;
 using ZalsaNia.Cad.Design.DB.Documents;
+using ZalsaNia.Cad.Design.DB.Inclusion;
+using ZalsaNia.Cad.Design.DB.Positioning;
+using ZalsaNia.Kernel.DB.Families;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 
@@ -52,6 +55,16 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
     protected static DocumentId Id( Kernel.TX.Documents.IDocument inDocument ) => DocumentsHost.MakeDocumentId( inDocument );
 
     protected static ElementId Id( Kernel.DB.Elements.Element inElement ) => ElementsHost.MakeElementId( inElement );
+
+    /// <summary>
+    /// Includes the definition in the assembly as the CAD program does, filling its representations.
+    /// </summary>
+    protected static InclusionOperation Include( AssemblyDocument inAssembly, DesignDocument inDefinition, InstanceMaker inMaker, string inName )
+    {
+      InclusionOperation lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inDefinition, inMaker, null, false, null, inName );
+      inAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
+      return lInclusion;
+    }
 
     protected static void Modifying( Action inAction )
     {
