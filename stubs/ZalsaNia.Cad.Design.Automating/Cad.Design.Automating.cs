@@ -5,7 +5,7 @@ namespace ZalsaNia.Cad.Design.Automating
 {
   public class BomRoot
   {
-    public BomRoot(List<string> inColumnHeaders, List<BomRow> inRows)
+    public BomRoot( List<string> inColumnHeaders, List<BomRow> inRows )
     {
       ColumnHeaders = inColumnHeaders;
       Rows = inRows;
@@ -18,7 +18,7 @@ namespace ZalsaNia.Cad.Design.Automating
 
   public class BomRow
   {
-    public BomRow(List<string> inColumnValues, List<BomRow> inChildren, BomRow inParent)
+    public BomRow( List<string> inColumnValues, List<BomRow> inChildren, BomRow inParent )
     {
       ColumnValues = inColumnValues;
       Children = inChildren;

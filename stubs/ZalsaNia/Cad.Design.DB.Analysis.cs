@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Analysis.
-using System;
 using ZalsaNia.Kernel.DB.D3;
 using ZalsaNia.Kernel.DB.D3.Frames;
 using ZalsaNia.Kernel.DB.D3.Points;

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Bom.Documents.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB.Bom;

@@ -44,7 +44,8 @@ namespace ZalsaNia.Cad.Design.DB.Bom
   /// </summary>
   public class BomCreation : Operation
   {
-    public BomCreation(BomDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public BomCreation( BomDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -58,7 +59,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
 
     public IEnumerable<SetDefinitionEntity> Sets { get; private set; } = new List<SetDefinitionEntity>();
 
-    public void SetSets(ZalsaNia.Kernel.SX.Collections.Generic.List<SetDefinitionEntity> inSets)
+    public void SetSets( ZalsaNia.Kernel.SX.Collections.Generic.List<SetDefinitionEntity> inSets )
     {
       Sets = inSets;
     }
@@ -82,14 +83,14 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// Flags the definition as modified; the stand-in's BOM is worked out at each read, so
     /// nothing is left to do.
     /// </summary>
-    public void NotifyModifying(bool inFlag)
+    public void NotifyModifying( bool inFlag )
     {
     }
 
     /// <summary>
     /// The column of that property, or null.
     /// </summary>
-    public BomColumnDescriptor SearchColumnDescriptor(Gun inPropertyId)
+    public BomColumnDescriptor SearchColumnDescriptor( Gun inPropertyId )
     {
       return ColumnDefinitions.Find( c => Equals( c.PropertyId, inPropertyId ) );
     }
@@ -101,7 +102,8 @@ namespace ZalsaNia.Cad.Design.DB.Bom
   /// </summary>
   public class BomEntity : Entity
   {
-    public BomEntity(BomDocument inDocument, int inFlags, BomDefinitionEntity inDefinition) : base( inDocument, inFlags )
+    public BomEntity( BomDocument inDocument, int inFlags, BomDefinitionEntity inDefinition )
+      : base( inDocument, inFlags )
     {
       definition = inDefinition;
     }
@@ -111,13 +113,13 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// <summary>
     /// The value as text in the culture, "" for none.
     /// </summary>
-    public string GetGroupStringToDisplay(int inGroupId, BomColumnDescriptor inColumn, System.Globalization.CultureInfo inCulture)
+    public string GetGroupStringToDisplay( int inGroupId, BomColumnDescriptor inColumn, System.Globalization.CultureInfo inCulture )
     {
       Property lValue = GetGroupValue( inGroupId, inColumn.PropertyId );
       return lValue == null ? "" : Convert.ToString( lValue.Value, inCulture );
     }
 
-    public IntList GetGroupChildGroupIds(int inGroupId)
+    public IntList GetGroupChildGroupIds( int inGroupId )
     {
       IntList lIds = new IntList();
       if ( inGroupId == RootGroupId )
@@ -127,17 +129,17 @@ namespace ZalsaNia.Cad.Design.DB.Bom
       return lIds;
     }
 
-    public bool IsGroupActive(int inGroupId)
+    public bool IsGroupActive( int inGroupId )
     {
       return !inactiveGroupIds.Contains( inGroupId );
     }
 
-    public void ActiveGroup(int inGroupId)
+    public void ActiveGroup( int inGroupId )
     {
       inactiveGroupIds.Remove( inGroupId );
     }
 
-    public void DeactivateGroup(int inGroupId)
+    public void DeactivateGroup( int inGroupId )
     {
       inactiveGroupIds.Add( inGroupId );
     }
@@ -145,7 +147,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// <summary>
     /// One value a column, null for none.
     /// </summary>
-    public PropertyList GetGroupPropertiesToDisplay(int inGroupId)
+    public PropertyList GetGroupPropertiesToDisplay( int inGroupId )
     {
       PropertyList lValues = new PropertyList();
       lValues.AddRange( definition.ColumnDefinitions.Select( c => GetGroupValue( inGroupId, c.PropertyId ) ) );
@@ -155,7 +157,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// <summary>
     /// The occurrences that the group counts.
     /// </summary>
-    public ZalsaNia.Kernel.SX.Collections.Generic.List<IBomNodeEntity> GetGroupNodeEntities(int inGroupId)
+    public ZalsaNia.Kernel.SX.Collections.Generic.List<IBomNodeEntity> GetGroupNodeEntities( int inGroupId )
     {
       ZalsaNia.Kernel.SX.Collections.Generic.List<IBomNodeEntity> lNodes = new ZalsaNia.Kernel.SX.Collections.Generic.List<IBomNodeEntity>();
       lNodes.AddRange( Occurrences.Where( o => groupDocuments.IndexOf( o.OccurrenceInfo.DefinitionDocument ) + 2 == inGroupId ).Select( o => new BomNodeEntity( o ) ) );
@@ -165,7 +167,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// <summary>
     /// Adds the group's descendants at any depth.
     /// </summary>
-    public void GetDeepGroupIds(int inGroupId, IntList ioGroupIds)
+    public void GetDeepGroupIds( int inGroupId, IntList ioGroupIds )
     {
       foreach ( int lChildId in GetGroupChildGroupIds( inGroupId ) )
       {
@@ -177,7 +179,7 @@ namespace ZalsaNia.Cad.Design.DB.Bom
     /// <summary>
     /// The group's forced values by property; false when it has none.
     /// </summary>
-    public bool GetForcedValues(int inGroupId, out ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.SX.Collections.Generic.Pair<Gun, Property>> outValues)
+    public bool GetForcedValues( int inGroupId, out ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.SX.Collections.Generic.Pair<Gun, Property>> outValues )
     {
       outValues = new ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.SX.Collections.Generic.Pair<Gun, Property>>();
       foreach ( KeyValuePair<Tuple<int, Gun>, Property> lForced in forcedValues.Where( f => f.Key.Item1 == inGroupId ) )
@@ -187,17 +189,17 @@ namespace ZalsaNia.Cad.Design.DB.Bom
       return !outValues.IsEmpty;
     }
 
-    public bool GetForcedValue(int inGroupId, Gun inPropertyId, out Property outValue)
+    public bool GetForcedValue( int inGroupId, Gun inPropertyId, out Property outValue )
     {
       return forcedValues.TryGetValue( Tuple.Create( inGroupId, inPropertyId ), out outValue );
     }
 
-    public void SetForcedValue(int inGroupId, Gun inPropertyId, Property inValue)
+    public void SetForcedValue( int inGroupId, Gun inPropertyId, Property inValue )
     {
       forcedValues[ Tuple.Create( inGroupId, inPropertyId ) ] = inValue;
     }
 
-    public void RemoveForcedValue(int inGroupId, Gun inPropertyId)
+    public void RemoveForcedValue( int inGroupId, Gun inPropertyId )
     {
       forcedValues.Remove( Tuple.Create( inGroupId, inPropertyId ) );
     }

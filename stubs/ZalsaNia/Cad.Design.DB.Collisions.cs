@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Collisions.
-using System;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.Representations;
@@ -18,12 +17,12 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     /// <summary>
     /// The document's collisions folder, or null.
     /// </summary>
-    public static CollisionsFolderEntity GetFolder(AssemblyDocument inDocument)
+    public static CollisionsFolderEntity GetFolder( AssemblyDocument inDocument )
     {
       return inDocument.Elements.OfType<CollisionsFolderEntity>().FirstOrDefault();
     }
 
-    public static CollisionsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
+    public static CollisionsFolderEntity GetOrCreateFolder( AssemblyDocument inDocument )
     {
       return GetFolder( inDocument ) ?? new CollisionsFolderEntity( inDocument, 0 );
     }
@@ -39,7 +38,7 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     /// <summary>
     /// The document's collisions management, or null.
     /// </summary>
-    public static CollisionsManagementOperation GetManagement(AssemblyDocument inDocument)
+    public static CollisionsManagementOperation GetManagement( AssemblyDocument inDocument )
     {
       return inDocument.LocalOperations.OfType<CollisionsManagementOperation>().FirstOrDefault();
     }
@@ -47,7 +46,7 @@ namespace ZalsaNia.Cad.Design.DB.Collisions
     /// <summary>
     /// The existing management, or a new one created and filed in the document.
     /// </summary>
-    public static CollisionsManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
+    public static CollisionsManagementOperation GetOrCreateManagement( AssemblyDocument inDocument )
     {
       CollisionsManagementOperation lManagement = GetManagement( inDocument );
       if ( lManagement == null )

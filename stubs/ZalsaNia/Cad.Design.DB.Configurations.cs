@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Configurations.
-using System;
 using System.Collections.Generic;
 using ZalsaNia.Kernel.DB.Entities;
 

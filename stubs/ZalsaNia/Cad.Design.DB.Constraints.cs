@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Constraints.
-using System;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.D3.Frames;
 using ZalsaNia.Kernel.DB.Entities;
@@ -8,7 +7,8 @@ namespace ZalsaNia.Cad.Design.DB.Constraints
 {
   public class FrameOnFrameConstraintEntity : Entity
   {
-    public FrameOnFrameConstraintEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public FrameOnFrameConstraintEntity( DesignDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 

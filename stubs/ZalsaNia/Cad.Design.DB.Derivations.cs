@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Derivations.
-using System;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Operations;
 using ZalsaNia.Kernel.DB.Parameters;
@@ -64,7 +63,7 @@ namespace ZalsaNia.Cad.Design.DB.Derivations
     /// <summary>
     /// Adds the inherited other system parameters to the list.
     /// </summary>
-    public void GetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> ioParameters)
+    public void GetInheritedOtherSystemParameters( ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> ioParameters )
     {
       ioParameters.AddRange( inheritedOtherSystemParameters );
     }
@@ -72,7 +71,7 @@ namespace ZalsaNia.Cad.Design.DB.Derivations
     /// <summary>
     /// Replaces the inherited other system parameters with the list's.
     /// </summary>
-    public void SetInheritedOtherSystemParameters(ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> inParameters)
+    public void SetInheritedOtherSystemParameters( ZalsaNia.Kernel.SX.Collections.Generic.List<ParameterEntity> inParameters )
     {
       inheritedOtherSystemParameters = new System.Collections.Generic.List<ParameterEntity>( inParameters );
     }

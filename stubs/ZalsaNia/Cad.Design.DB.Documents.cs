@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Documents.
-using System;
 using System.Collections.Generic;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Analysis;
@@ -36,14 +35,14 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     /// An instance maker keeping the family, code and driver values; gives out the family's
     /// instance document.
     /// </summary>
-    public InstanceMaker MakeInstanceMaker(SmartFamily inFamily, SmartCode inCode, InstanceDriverValueList inDriverValues, bool inFlag1, bool inFlag2, out DesignDocument outDocument)
+    public InstanceMaker MakeInstanceMaker( SmartFamily inFamily, SmartCode inCode, InstanceDriverValueList inDriverValues, bool inFlag1, bool inFlag2, out DesignDocument outDocument )
     {
       InstanceMaker lMaker = new InstanceMaker { SmartFamily = inFamily, SmartCode = inCode, DriverValues = inDriverValues };
       outDocument = lMaker.MakePublicOrPrivateInstanceDocument( false, this ) as DesignDocument;
       return lMaker;
     }
 
-    public RepresentationEntity ChooseDefaultDefinitionRepresentation(DesignDocument inDefinition)
+    public RepresentationEntity ChooseDefaultDefinitionRepresentation( DesignDocument inDefinition )
     {
       return inDefinition.DetailedRepresentationEntity;
     }
@@ -52,7 +51,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     /// Creates and files the inclusion, and makes its occurrence of the definition in the parts
     /// folder: a part occurrence for a part, an assembly occurrence for an assembly.
     /// </summary>
-    public InclusionOperation MakeMechanicalDocumentInclusion(DesignDocument inDefinition, InstanceMaker inMaker, RepresentationEntity inRepresentation, bool inIsRigid, ConfigurationEntity inConfiguration, string inName)
+    public InclusionOperation MakeMechanicalDocumentInclusion( DesignDocument inDefinition, InstanceMaker inMaker, RepresentationEntity inRepresentation, bool inIsRigid, ConfigurationEntity inConfiguration, string inName )
     {
       InclusionOperation lInclusion = new InclusionOperation( this, 0 ) { InstanceMaker = inMaker };
       NodeEntity lOccurrence;
@@ -76,7 +75,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     /// With automatically-fills-representations, adds the occurrence to the assembly's
     /// representations.
     /// </summary>
-    public void PositionInclusion(InclusionOperation inInclusion, ConstrainedPositioningOperation inPositioning, bool inAutomaticallyFillsRepresentations, FixedAddingMode inFixedMode, int inIndex, RigidGroupDefinitionEntity inRigidGroup)
+    public void PositionInclusion( InclusionOperation inInclusion, ConstrainedPositioningOperation inPositioning, bool inAutomaticallyFillsRepresentations, FixedAddingMode inFixedMode, int inIndex, RigidGroupDefinitionEntity inRigidGroup )
     {
       if ( inAutomaticallyFillsRepresentations )
       {
@@ -87,18 +86,18 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       }
     }
 
-    public void InheritMechanism(AssemblyEntity inOccurrence, bool inRigidGroups, bool inJoints, bool inForces, bool inFlag)
+    public void InheritMechanism( AssemblyEntity inOccurrence, bool inRigidGroups, bool inJoints, bool inForces, bool inFlag )
     {
     }
 
     public PartsFolderEntity PartsFolderEntity { get; set; }
 
-    public DesignDocument MakeMirroredAssembly(INodeObject inOwner, bool inUseDefaultTemplate)
+    public DesignDocument MakeMirroredAssembly( INodeObject inOwner, bool inUseDefaultTemplate )
     {
       return MakeDerivation( new AssemblyDocument(), inOwner, true );
     }
 
-    public DesignDocument MakeDerivedAssembly(INodeObject inOwner, bool inUseDefaultTemplate)
+    public DesignDocument MakeDerivedAssembly( INodeObject inOwner, bool inUseDefaultTemplate )
     {
       return MakeDerivation( new AssemblyDocument(), inOwner, false );
     }
@@ -109,7 +108,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     /// Once: makes the rigid groups folder with the ground rigid group, the joints and forces
     /// folders, the rigid group and joint managements and the mechanism stage.
     /// </summary>
-    public void MakeMechanism(bool inRigidGroups, bool inJoints, bool inForces)
+    public void MakeMechanism( bool inRigidGroups, bool inJoints, bool inForces )
     {
       if ( IsMechanism )
       {
@@ -262,7 +261,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       return inDocument;
     }
 
-    public void MoveSynchronizedStopOperation(Operation inOperation, bool inFlag)
+    public void MoveSynchronizedStopOperation( Operation inOperation, bool inFlag )
     {
     }
 
@@ -328,7 +327,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
       return EnclosingCylinderManagementOperation;
     }
 
-    public DesignDocument MakeMirroredPart(INodeObject inOwner, bool inUseDefaultTemplate)
+    public DesignDocument MakeMirroredPart( INodeObject inOwner, bool inUseDefaultTemplate )
     {
       return MakeDerivation( new PartDocument(), inOwner, true );
     }
@@ -336,7 +335,7 @@ namespace ZalsaNia.Cad.Design.DB.Documents
     /// <summary>
     /// The derived part takes this part's material, coating and finishing, flagged derived.
     /// </summary>
-    public DesignDocument MakeDerivedPart(INodeObject inOwner, bool inUseDefaultTemplate)
+    public DesignDocument MakeDerivedPart( INodeObject inOwner, bool inUseDefaultTemplate )
     {
       PartDocument lPart = (PartDocument) MakeDerivation( new PartDocument(), inOwner, false );
       MaterialManagementOperation lMaterials = lPart.MaterialManagementOperation;

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Functions.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB;
@@ -12,13 +11,14 @@ namespace ZalsaNia.Cad.Design.DB.Functions
 {
   public class FunctionInheritingOperation : Operation
   {
-    public FunctionInheritingOperation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public FunctionInheritingOperation( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
     public NodeEntity Occurrence { get; set; }
 
-    public void SetFunctionsToCopy(EntityList inFunctions)
+    public void SetFunctionsToCopy( EntityList inFunctions )
     {
       functionsToCopy = inFunctions;
     }

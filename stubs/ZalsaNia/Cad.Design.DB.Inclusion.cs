@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Inclusion.
-using System;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.Automating;
@@ -32,15 +31,15 @@ namespace ZalsaNia.Cad.Design.DB.Inclusion
 
     public AssemblyEntity AssemblyOccurrence => Occurrence as AssemblyEntity;
 
-    public void TransformInclusionPosition(Transform3D inTransform, bool inFlag)
+    public void TransformInclusionPosition( Transform3D inTransform, bool inFlag )
     {
     }
 
-    public void Redirect(DesignDocument inDefinition)
+    public void Redirect( DesignDocument inDefinition )
     {
     }
 
-    public void Redirect(DesignDocument inDefinition, InstanceMaker inMaker)
+    public void Redirect( DesignDocument inDefinition, InstanceMaker inMaker )
     {
     }
   }

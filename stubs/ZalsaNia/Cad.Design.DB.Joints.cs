@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Joints.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
@@ -14,7 +13,8 @@ namespace ZalsaNia.Cad.Design.DB.Joints
 {
   public class CylindricalJointDefinitionEntity : JointDefinitionEntity
   {
-    public CylindricalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public CylindricalJointDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -72,7 +72,7 @@ namespace ZalsaNia.Cad.Design.DB.Joints
     /// <summary>
     /// Files the joint in its assembly's joints folder.
     /// </summary>
-    public void AddJoint(JointDefinitionEntity inJoint)
+    public void AddJoint( JointDefinitionEntity inJoint )
     {
       ( (AssemblyDocument) OwnerDocument ).JointsFolderEntity.AddEntity( inJoint );
     }
@@ -80,7 +80,8 @@ namespace ZalsaNia.Cad.Design.DB.Joints
 
   public class PrismaticJointDefinitionEntity : JointDefinitionEntity
   {
-    public PrismaticJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public PrismaticJointDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -99,7 +100,8 @@ namespace ZalsaNia.Cad.Design.DB.Joints
 
   public class RevoluteJointDefinitionEntity : JointDefinitionEntity
   {
-    public RevoluteJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public RevoluteJointDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -122,7 +124,8 @@ namespace ZalsaNia.Cad.Design.DB.Joints
 
   public class SphericalJointDefinitionEntity : JointDefinitionEntity
   {
-    public SphericalJointDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public SphericalJointDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Materials.Documents.
-using System;
 using ZalsaNia.Kernel.DB.Documents;
 
 namespace ZalsaNia.Cad.Design.DB.Materials.Documents

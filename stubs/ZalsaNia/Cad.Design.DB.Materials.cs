@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Materials.
-using System;
 using ZalsaNia.Cad.Design.DB.Materials.Documents;
 using ZalsaNia.Kernel.DB.Operations;
 

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Modifications.
-using System;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Cad.Design.DB.SheetMetal.Documents;
 using ZalsaNia.Kernel.DB.Operations;
@@ -13,7 +12,7 @@ namespace ZalsaNia.Cad.Design.DB.Modifications
     {
     }
 
-    public static void CreateOrUpdateModificationsManagementOperationInInclusionDocument(PartDocument inPart, UnfoldingDocument inUnfolding)
+    public static void CreateOrUpdateModificationsManagementOperationInInclusionDocument( PartDocument inPart, UnfoldingDocument inUnfolding )
     {
     }
   }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Positioning.
-using System;
 using ZalsaNia.Cad.Design.DB.Constraints;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Documents;
@@ -9,7 +8,8 @@ namespace ZalsaNia.Cad.Design.DB.Positioning
 {
   public class ConstrainedPositioningOperation : Operation
   {
-    public ConstrainedPositioningOperation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public ConstrainedPositioningOperation( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -20,7 +20,7 @@ namespace ZalsaNia.Cad.Design.DB.Positioning
 
     public DesignDocument Document { get; set; }
 
-    public void AddConstraint(FrameOnFrameConstraintEntity inConstraint)
+    public void AddConstraint( FrameOnFrameConstraintEntity inConstraint )
     {
     }
   }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Replacement.
-using System;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Derivations;
 using ZalsaNia.Cad.Design.DB.Documents;
@@ -19,7 +18,7 @@ namespace ZalsaNia.Cad.Design.DB.Replacement
     /// Makes a part document derived from the occurrence's definition and puts it in place of the
     /// definition for that occurrence; both operations are filed in the occurrence's document.
     /// </summary>
-    public static void MakePartDerivationAndReplacement(PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outDerivation, out DerivationReplacementOperation outReplacement, out PartDocument outDocument)
+    public static void MakePartDerivationAndReplacement( PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outDerivation, out DerivationReplacementOperation outReplacement, out PartDocument outDocument )
     {
       outDocument = new PartDocument();
       outDocument.DerivationOperation = new DerivationOperation( outDocument, 0 ) { BaseDocument = inPart.OccurrenceInfo.DefinitionDocument };
@@ -34,7 +33,7 @@ namespace ZalsaNia.Cad.Design.DB.Replacement
     /// Derives the part as <see cref="MakePartDerivationAndReplacement"/> does, and derives the
     /// occurrence's assembly as well.
     /// </summary>
-    public static void MakeDerivationsAndReplacements(PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outPartDerivation, out DerivationReplacementOperation outPartReplacement, out PartDocument outPartDocument, out DerivationCreation outAssemblyDerivation, out DerivationReplacementOperation outAssemblyReplacement, out AssemblyDocument outAssemblyDocument)
+    public static void MakeDerivationsAndReplacements( PartEntity inPart, bool inFlag, bool inUseDefaultTemplate, out DerivationCreation outPartDerivation, out DerivationReplacementOperation outPartReplacement, out PartDocument outPartDocument, out DerivationCreation outAssemblyDerivation, out DerivationReplacementOperation outAssemblyReplacement, out AssemblyDocument outAssemblyDocument )
     {
       MakePartDerivationAndReplacement( inPart, inFlag, inUseDefaultTemplate, out outPartDerivation, out outPartReplacement, out outPartDocument );
       outAssemblyDocument = new AssemblyDocument();

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Representations.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
@@ -49,12 +48,12 @@ namespace ZalsaNia.Cad.Design.DB.Representations
 
     public IEnumerable<RepresentationConstituentEntity> DeepRepresentationConstituents => DeepEntities.OfType<RepresentationConstituentEntity>();
 
-    public void AddRepresentationConstituent(Entity inConstituent)
+    public void AddRepresentationConstituent( Entity inConstituent )
     {
       AddEntity( new RepresentationConstituentEntity( Document, 0 ) { Source = inConstituent } );
     }
 
-    public RepresentationConstituentEntity SearchRepresentationConstituent(Entity inConstituent)
+    public RepresentationConstituentEntity SearchRepresentationConstituent( Entity inConstituent )
     {
       return DeepRepresentationConstituents.FirstOrDefault( c => c.Source == inConstituent );
     }
@@ -72,7 +71,8 @@ namespace ZalsaNia.Cad.Design.DB.Representations
 
   public class UserRepresentationEntity : RepresentationEntity
   {
-    public UserRepresentationEntity(ZalsaNia.Cad.Design.DB.Documents.DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public UserRepresentationEntity( ZalsaNia.Cad.Design.DB.Documents.DesignDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
   }

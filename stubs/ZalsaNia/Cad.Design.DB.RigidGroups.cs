@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.RigidGroups.
-using System;
 using System.Collections.Generic;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
@@ -9,20 +8,21 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
 {
   public class RigidGroupDefinitionEntity : Entity
   {
-    public RigidGroupDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public RigidGroupDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
     public bool IsInvalidWhenEmpty { get; set; }
 
-    public void RemoveTargetFromOtherRigidGroups(Entity inTarget)
+    public void RemoveTargetFromOtherRigidGroups( Entity inTarget )
     {
     }
 
     /// <summary>
     /// The group's constituents become the given entities, in their order.
     /// </summary>
-    public void SetTargets(EntityList inTargets)
+    public void SetTargets( EntityList inTargets )
     {
       targets.Clear();
       targets.AddRange( inTargets );
@@ -31,7 +31,7 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
     /// <summary>
     /// Appends the group's constituents, in order, to the list.
     /// </summary>
-    public void GetTargets(bool inFlag, EntityList ioTargets)
+    public void GetTargets( bool inFlag, EntityList ioTargets )
     {
       foreach ( Entity lTarget in targets )
       {
@@ -39,11 +39,11 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
       }
     }
 
-    public void AddTarget(Entity inTarget)
+    public void AddTarget( Entity inTarget )
     {
     }
 
-    public void RemoveTarget(Entity inTarget)
+    public void RemoveTarget( Entity inTarget )
     {
     }
 
@@ -68,7 +68,7 @@ namespace ZalsaNia.Cad.Design.DB.RigidGroups
     /// <summary>
     /// Files the rigid group in its assembly's rigid groups folder.
     /// </summary>
-    public void AddRigidGroup(RigidGroupDefinitionEntity inRigidGroup)
+    public void AddRigidGroup( RigidGroupDefinitionEntity inRigidGroup )
     {
       ( (AssemblyDocument) OwnerDocument ).RigidGroupsFolderEntity.AddEntity( inRigidGroup );
     }

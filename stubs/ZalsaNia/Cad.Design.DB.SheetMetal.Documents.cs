@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.SheetMetal.Documents.
-using System;
 using System.Collections.Generic;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Elements;
@@ -8,7 +7,7 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Documents
 {
   public class UnfoldingDocument : Document
   {
-    public void AdjustMaterialManagement(bool inFlag)
+    public void AdjustMaterialManagement( bool inFlag )
     {
     }
   }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding.
-using System;
 using ZalsaNia.Cad.Design.DB.Representations;
 using ZalsaNia.Cad.Design.DB.SheetMetal.Documents;
 using ZalsaNia.Kernel.DB.D3.Shapes;
@@ -11,11 +10,12 @@ namespace ZalsaNia.Cad.Design.DB.SheetMetal.Unfolding
 {
   public class IncludePartToUnfoldOperation : Operation
   {
-    public IncludePartToUnfoldOperation(UnfoldingDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public IncludePartToUnfoldOperation( UnfoldingDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
-    public static ZalsaNia.Kernel.SX.Collections.Generic.List<ShapeEntity> GetAllSheetMetalShapesInRepresentation(RepresentationEntity inRepresentation)
+    public static ZalsaNia.Kernel.SX.Collections.Generic.List<ShapeEntity> GetAllSheetMetalShapesInRepresentation( RepresentationEntity inRepresentation )
     {
       return null;
     }

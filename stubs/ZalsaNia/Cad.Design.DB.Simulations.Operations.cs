@@ -11,7 +11,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
 {
   public class KinematicsSimulationCreation : Operation
   {
-    public KinematicsSimulationCreation(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public KinematicsSimulationCreation( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -47,7 +48,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     /// <summary>
     /// The document's scenarios management; made once, with its scenarios folder as its child.
     /// </summary>
-    public static ScenariosManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
+    public static ScenariosManagementOperation GetOrCreateManagement( AssemblyDocument inDocument )
     {
       ScenariosManagementOperation lManagement = inDocument.LocalOperations.OfType<ScenariosManagementOperation>().FirstOrDefault();
       if ( lManagement == null )
@@ -62,7 +63,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     /// <summary>
     /// Files the scenario in the scenarios folder.
     /// </summary>
-    public void AddScenario(ScenarioEntity inScenario)
+    public void AddScenario( ScenarioEntity inScenario )
     {
       ChildEntity.AddEntity( inScenario );
     }
@@ -78,7 +79,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     /// <summary>
     /// The document's tasks management; made once, with its tasks folder as its child.
     /// </summary>
-    public static TasksManagementOperation GetOrCreateManagement(AssemblyDocument inDocument)
+    public static TasksManagementOperation GetOrCreateManagement( AssemblyDocument inDocument )
     {
       TasksManagementOperation lManagement = inDocument.LocalOperations.OfType<TasksManagementOperation>().FirstOrDefault();
       if ( lManagement == null )
@@ -93,7 +94,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Operations
     /// <summary>
     /// Files the task in the tasks folder.
     /// </summary>
-    public void AddTask(TaskDefinitionEntity inTask)
+    public void AddTask( TaskDefinitionEntity inTask )
     {
       ChildEntity.AddEntity( inTask );
     }

@@ -9,7 +9,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
 {
   public class ScenarioEntity : Entity
   {
-    public ScenarioEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public ScenarioEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -31,7 +32,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
       tracks.Clear();
     }
 
-    public void AddTrack(ScenarioTrack inTrack)
+    public void AddTrack( ScenarioTrack inTrack )
     {
       tracks.Add( inTrack );
     }
@@ -39,7 +40,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
     /// <summary>
     /// Makes a task entry of the scenario for the task definition, starting at the given time.
     /// </summary>
-    public ScenarioTaskEntity InsertTask(ZalsaNia.Kernel.DB.Parameters.SmartReal inStartTime, TaskDefinitionEntity inTask)
+    public ScenarioTaskEntity InsertTask( ZalsaNia.Kernel.DB.Parameters.SmartReal inStartTime, TaskDefinitionEntity inTask )
     {
       ScenarioTaskEntity lTask = new ScenarioTaskEntity( OwnerDocument, 0 );
       lTask.StartTime = inStartTime;
@@ -79,7 +80,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
 
   public class ScenarioTrack
   {
-    public ScenarioTrack(object inOwner, byte inId, string inName)
+    public ScenarioTrack( object inOwner, byte inId, string inName )
     {
       Id = inId;
       Name = inName;
@@ -100,7 +101,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Scenarios
     /// <summary>
     /// The document's scenarios folder, or null when it has none (or for no document).
     /// </summary>
-    public static ScenariosFolderEntity GetFolder(AssemblyDocument inDocument)
+    public static ScenariosFolderEntity GetFolder( AssemblyDocument inDocument )
     {
       return inDocument?.Elements.OfType<ScenariosFolderEntity>().FirstOrDefault();
     }

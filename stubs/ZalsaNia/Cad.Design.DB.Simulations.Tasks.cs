@@ -15,7 +15,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 {
   public class ForceDriving
   {
-    public ForceDriving(object inOwner, ForceDefinitionEntity inForce)
+    public ForceDriving( object inOwner, ForceDefinitionEntity inForce )
     {
       Force = inForce;
     }
@@ -33,14 +33,15 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class ForceDrivingListInElement : System.Collections.Generic.List<ForceDriving>
   {
-    public ForceDrivingListInElement(object inOwner)
+    public ForceDrivingListInElement( object inOwner )
     {
     }
   }
 
   public class ForcesDrivingTaskDefinitionEntity : TaskDefinitionEntity
   {
-    public ForcesDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public ForcesDrivingTaskDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -55,7 +56,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class GripChangeTaskDefinitionEntity : TaskDefinitionEntity
   {
-    public GripChangeTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public GripChangeTaskDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -66,7 +68,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
     /// <summary>
     /// Adds the gripped rigid groups to the list, in the order they were set.
     /// </summary>
-    public void GetGrippedRigidGroups(EntityList ioRigidGroups)
+    public void GetGrippedRigidGroups( EntityList ioRigidGroups )
     {
       foreach ( Entity lRigidGroup in grippedRigidGroups )
       {
@@ -74,7 +76,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
       }
     }
 
-    public void SetGrippedRigidGroups(EntityList inRigidGroups)
+    public void SetGrippedRigidGroups( EntityList inRigidGroups )
     {
       grippedRigidGroups = new List<Entity>( inRigidGroups );
     }
@@ -84,7 +86,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class JointDriving
   {
-    public JointDriving(object inOwner, JointDefinitionEntity inJoint)
+    public JointDriving( object inOwner, JointDefinitionEntity inJoint )
     {
       Joint = inJoint;
     }
@@ -103,7 +105,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class JointDrivingListInElement : System.Collections.Generic.List<JointDriving>
   {
-    public JointDrivingListInElement(object inOwner)
+    public JointDrivingListInElement( object inOwner )
     {
     }
   }
@@ -116,7 +118,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class JointsDrivingTaskDefinitionEntity : TaskDefinitionEntity
   {
-    public JointsDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public JointsDrivingTaskDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -133,7 +136,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class RigidGroupDrivingTaskDefinitionEntity : TaskDefinitionEntity
   {
-    public RigidGroupDrivingTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public RigidGroupDrivingTaskDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -187,7 +191,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
     /// <summary>
     /// The document's tasks folder, or null when it has none (or for no document).
     /// </summary>
-    public static TasksFolderEntity GetFolder(AssemblyDocument inDocument)
+    public static TasksFolderEntity GetFolder( AssemblyDocument inDocument )
     {
       return inDocument?.Elements.OfType<TasksFolderEntity>().FirstOrDefault();
     }
@@ -195,7 +199,8 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
 
   public class VisibilityChangeTaskDefinitionEntity : TaskDefinitionEntity
   {
-    public VisibilityChangeTaskDefinitionEntity(AssemblyDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public VisibilityChangeTaskDefinitionEntity( AssemblyDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -204,7 +209,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
     /// <summary>
     /// Adds the rigid groups to the list, in the order they were set.
     /// </summary>
-    public void GetRigidGroups(EntityList ioRigidGroups)
+    public void GetRigidGroups( EntityList ioRigidGroups )
     {
       foreach ( Entity lRigidGroup in rigidGroups )
       {
@@ -212,7 +217,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations.Tasks
       }
     }
 
-    public void SetRigidGroups(EntityList inRigidGroups)
+    public void SetRigidGroups( EntityList inRigidGroups )
     {
       rigidGroups = new List<Entity>( inRigidGroups );
     }

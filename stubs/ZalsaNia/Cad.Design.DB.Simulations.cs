@@ -23,7 +23,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations
     /// <summary>
     /// The document's simulations folder, or null when it has none (or for no document).
     /// </summary>
-    public static SimulationsFolderEntity GetFolder(AssemblyDocument inDocument)
+    public static SimulationsFolderEntity GetFolder( AssemblyDocument inDocument )
     {
       return inDocument?.Elements.OfType<SimulationsFolderEntity>().FirstOrDefault();
     }
@@ -31,7 +31,7 @@ namespace ZalsaNia.Cad.Design.DB.Simulations
     /// <summary>
     /// The document's simulations folder, made when it has none.
     /// </summary>
-    public static SimulationsFolderEntity GetOrCreateFolder(AssemblyDocument inDocument)
+    public static SimulationsFolderEntity GetOrCreateFolder( AssemblyDocument inDocument )
     {
       return GetFolder( inDocument ) ?? new SimulationsFolderEntity( inDocument, 0 );
     }

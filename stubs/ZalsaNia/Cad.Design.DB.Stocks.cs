@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Stocks.
-using System;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Derivations;
@@ -20,7 +19,7 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     /// <summary>
     /// The document's stock management, or null.
     /// </summary>
-    public static StockManagementOperation GetManagement(DesignDocument inDocument)
+    public static StockManagementOperation GetManagement( DesignDocument inDocument )
     {
       return inDocument.LocalOperations.OfType<StockManagementOperation>().FirstOrDefault();
     }
@@ -29,7 +28,7 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     /// The document's stock management; made and filed with the stock parameters folder and its
     /// five parameters when there is none.
     /// </summary>
-    public static StockManagementOperation GetOrCreateManagement(DesignDocument inDocument)
+    public static StockManagementOperation GetOrCreateManagement( DesignDocument inDocument )
     {
       StockManagementOperation lManagement = GetManagement( inDocument );
       if ( lManagement == null )
@@ -79,7 +78,7 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
     /// <summary>
     /// The document's stock parameters folder, or null.
     /// </summary>
-    public static StockParametersFolderEntity GetFolder(DesignDocument inDocument)
+    public static StockParametersFolderEntity GetFolder( DesignDocument inDocument )
     {
       return inDocument.Elements.OfType<StockParametersFolderEntity>().FirstOrDefault();
     }
@@ -92,27 +91,27 @@ namespace ZalsaNia.Cad.Design.DB.Stocks
       return GetFolder( inDocument )?.Entities.FirstOrDefault( e => e.Name == inName ) as ParameterEntity;
     }
 
-    public static ParameterEntity GetNameParameterEntity(DesignDocument inDocument)
+    public static ParameterEntity GetNameParameterEntity( DesignDocument inDocument )
     {
       return GetParameterEntity( inDocument, "StockName" );
     }
 
-    public static ParameterEntity GetDescriptionParameterEntity(DesignDocument inDocument)
+    public static ParameterEntity GetDescriptionParameterEntity( DesignDocument inDocument )
     {
       return GetParameterEntity( inDocument, "StockDescription" );
     }
 
-    public static ParameterEntity GetPartNumberParameterEntity(DesignDocument inDocument)
+    public static ParameterEntity GetPartNumberParameterEntity( DesignDocument inDocument )
     {
       return GetParameterEntity( inDocument, "StockPartNumber" );
     }
 
-    public static ParameterEntity GetMajorRevisionParameterEntity(DesignDocument inDocument)
+    public static ParameterEntity GetMajorRevisionParameterEntity( DesignDocument inDocument )
     {
       return GetParameterEntity( inDocument, "StockMajorRevision" );
     }
 
-    public static ParameterEntity GetDimensionsParameterEntity(DesignDocument inDocument)
+    public static ParameterEntity GetDimensionsParameterEntity( DesignDocument inDocument )
     {
       return GetParameterEntity( inDocument, "StockDimensions" );
     }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.Symmetries.
-using System;
 using System.Linq;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.D3;
@@ -10,7 +9,8 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
 {
   public class PlaneSymmetryEntity : SymmetryEntity
   {
-    public PlaneSymmetryEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public PlaneSymmetryEntity( DesignDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -19,7 +19,8 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
 
   public class RevolutionSymmetryEntity : SymmetryEntity
   {
-    public RevolutionSymmetryEntity(DesignDocument inDocument, int inFlags) : base( inDocument, inFlags )
+    public RevolutionSymmetryEntity( DesignDocument inDocument, int inFlags )
+      : base( inDocument, inFlags )
     {
     }
 
@@ -36,7 +37,7 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
     /// <summary>
     /// Whether the document's folder holds a symmetry; false without a folder or a document.
     /// </summary>
-    public static bool IsSymmetrical(DesignDocument inDocument)
+    public static bool IsSymmetrical( DesignDocument inDocument )
     {
       SymmetriesFolderEntity lFolder = GetFolder( inDocument );
       return lFolder != null && lFolder.DeepEntities.OfType<SymmetryEntity>().Any();
@@ -45,12 +46,12 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
     /// <summary>
     /// The document's symmetries folder, or null (also for a null document).
     /// </summary>
-    public static SymmetriesFolderEntity GetFolder(DesignDocument inDocument)
+    public static SymmetriesFolderEntity GetFolder( DesignDocument inDocument )
     {
       return inDocument?.Elements.OfType<SymmetriesFolderEntity>().FirstOrDefault();
     }
 
-    public static SymmetriesFolderEntity GetOrCreateFolder(DesignDocument inDocument)
+    public static SymmetriesFolderEntity GetOrCreateFolder( DesignDocument inDocument )
     {
       return GetFolder( inDocument ) ?? new SymmetriesFolderEntity( inDocument, 0 );
     }
@@ -61,7 +62,8 @@ namespace ZalsaNia.Cad.Design.DB.Symmetries
     /// <summary>
     /// The symmetry is the operation's child entity; <see cref="Operation.Create()"/> records it.
     /// </summary>
-    public SymmetryCreation(DesignDocument inDocument, int inFlags, SymmetryEntity inSymmetry) : base( inDocument, inFlags )
+    public SymmetryCreation( DesignDocument inDocument, int inFlags, SymmetryEntity inSymmetry )
+      : base( inDocument, inFlags )
     {
       ChildEntity = inSymmetry;
     }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.DB.
-using System;
 using System.Collections.Generic;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Entities;
@@ -30,7 +29,7 @@ namespace ZalsaNia.Cad.Design.DB
     /// The occurrence's image of a publishing of its definition document, the same each time;
     /// null for an entity of another document.
     /// </summary>
-    public Entity SearchPublishingImage(Entity inPublishing)
+    public Entity SearchPublishingImage( Entity inPublishing )
     {
       if ( inPublishing.OwnerDocument != OccurrenceInfo?.DefinitionDocument )
       {

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Cad.Design.UI.Controls.
-using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;

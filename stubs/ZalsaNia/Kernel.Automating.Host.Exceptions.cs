@@ -14,7 +14,7 @@ namespace ZalsaNia.Kernel.Automating.Host.Exceptions
     {
     }
 
-    public ExceptionMappingBehaviorAttribute(ExceptionMappingBehavior inBehavior)
+    public ExceptionMappingBehaviorAttribute( ExceptionMappingBehavior inBehavior )
     {
     }
   }

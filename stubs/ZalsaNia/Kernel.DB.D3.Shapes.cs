@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.D3.Shapes.
-using System;
 
 namespace ZalsaNia.Kernel.DB.D3.Shapes
 {

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Families.Documents.
-using System;
 using ZalsaNia.Cad.Design.DB.Documents;
 
 namespace ZalsaNia.Kernel.DB.Families.Documents
@@ -9,7 +8,7 @@ namespace ZalsaNia.Kernel.DB.Families.Documents
     /// <summary>
     /// A copy of the family's drivers with their default values, which the caller may overwrite.
     /// </summary>
-    public ZalsaNia.Kernel.DB.Families.Drivers.InstanceDriverValueList MakeDefaultDriverValues(AssemblyDocument inDocument)
+    public ZalsaNia.Kernel.DB.Families.Drivers.InstanceDriverValueList MakeDefaultDriverValues( AssemblyDocument inDocument )
     {
       ZalsaNia.Kernel.DB.Families.Drivers.InstanceDriverValueList lValues = new ZalsaNia.Kernel.DB.Families.Drivers.InstanceDriverValueList();
       foreach ( ZalsaNia.Kernel.DB.Families.Drivers.BasisInstanceDriverValue lDriver in Drivers )

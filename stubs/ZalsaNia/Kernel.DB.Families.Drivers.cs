@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Families.Drivers.
-using System;
 
 namespace ZalsaNia.Kernel.DB.Families.Drivers
 {
@@ -16,7 +15,7 @@ namespace ZalsaNia.Kernel.DB.Families.Drivers
 
   public class InstanceDriverValueList : System.Collections.Generic.List<InstanceDriverValue>
   {
-    public InstanceDriverValue Search(string inDriverName)
+    public InstanceDriverValue Search( string inDriverName )
     {
       return null;
     }

@@ -1,12 +1,11 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Families.Parameters.
-using System;
 using ZalsaNia.Kernel.DB.Families.Documents;
 
 namespace ZalsaNia.Kernel.DB.Families.Parameters
 {
   public class BasicSmartCode : SmartCode
   {
-    public BasicSmartCode(object inOwner, string inCode)
+    public BasicSmartCode( object inOwner, string inCode )
     {
       Code = inCode;
     }
@@ -16,7 +15,7 @@ namespace ZalsaNia.Kernel.DB.Families.Parameters
 
   public class DependenceBasicSmartFamily : SmartFamily
   {
-    public DependenceBasicSmartFamily(object inOwner, FamilyDocument inFamily)
+    public DependenceBasicSmartFamily( object inOwner, FamilyDocument inFamily )
     {
       Family = inFamily;
     }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Families.
-using System;
 using ZalsaNia.Cad.Design.DB.Documents;
 using ZalsaNia.Kernel.DB.Documents;
 using ZalsaNia.Kernel.DB.Families.Drivers;
@@ -20,7 +19,7 @@ namespace ZalsaNia.Kernel.DB.Families
     /// <summary>
     /// The instance document of the maker's family.
     /// </summary>
-    public Document MakePublicOrPrivateInstanceDocument(bool inFlag, AssemblyDocument inDocument)
+    public Document MakePublicOrPrivateInstanceDocument( bool inFlag, AssemblyDocument inDocument )
     {
       return ( SmartFamily as DependenceBasicSmartFamily )?.Family?.InstanceDocument;
     }

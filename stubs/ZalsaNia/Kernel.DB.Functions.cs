@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Functions.
-using System;
 
 namespace ZalsaNia.Kernel.DB.Functions
 {

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.Parameters.
-using System;
 using ZalsaNia.Kernel.TX.Units;
 
 namespace ZalsaNia.Kernel.DB.Parameters
@@ -24,20 +23,17 @@ namespace ZalsaNia.Kernel.DB.Parameters
 
   public class SmartRealHandle
   {
-    public SmartRealHandle(object inOwner, UnitType inUnit, SmartReal inValue)
+    public SmartRealHandle( object inOwner, UnitType inUnit, SmartReal inValue )
     {
-      Unit = inUnit;
       SmartObject = inValue;
     }
-
-    public UnitType Unit { get; }
 
     public SmartReal SmartObject { get; }
   }
 
   public class SmartRealHandleListInElement : System.Collections.Generic.List<SmartRealHandle>
   {
-    public SmartRealHandleListInElement(object inOwner)
+    public SmartRealHandleListInElement( object inOwner )
     {
     }
   }

@@ -1,11 +1,10 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.DB.
-using System;
 
 namespace ZalsaNia.Kernel.DB
 {
   public class BooleanListInElement : System.Collections.Generic.List<bool>
   {
-    public BooleanListInElement(object inOwner)
+    public BooleanListInElement( object inOwner )
     {
     }
   }

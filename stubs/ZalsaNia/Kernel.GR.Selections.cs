@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.GR.Selections.
-using System;
 
 namespace ZalsaNia.Kernel.GR.Selections
 {
@@ -7,5 +6,5 @@ namespace ZalsaNia.Kernel.GR.Selections
   {
   }
 
-  public delegate void SelectionsEventHandler(object inSender, SelectionsEventArgs inE);
+  public delegate void SelectionsEventHandler( object inSender, SelectionsEventArgs inE );
 }

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.SX.Collections.Generic.
-using System;
 
 namespace ZalsaNia.Kernel.SX.Collections.Generic
 {
@@ -9,7 +8,7 @@ namespace ZalsaNia.Kernel.SX.Collections.Generic
     {
     }
 
-    public List(int inCapacity)
+    public List( int inCapacity )
       : base( inCapacity )
     {
     }

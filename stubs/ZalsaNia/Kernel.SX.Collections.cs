@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.SX.Collections.
-using System;
 
 namespace ZalsaNia.Kernel.SX.Collections
 {

@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.TX.Documents.
-using System;
 
 namespace ZalsaNia.Kernel.TX.Documents
 {

@@ -72,11 +72,8 @@ namespace ZalsaNia.Kernel.TX.Pdm
     /// </summary>
     private class PdmSequence : IPdmSequence
     {
-      public bool IsTerminated { get; private set; }
-
       public void Terminate()
       {
-        IsTerminated = true;
       }
 
       public void Dispose()

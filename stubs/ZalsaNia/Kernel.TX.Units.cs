@@ -1,5 +1,4 @@
 // Stand-in for the CAD program that loads the plug-in: ZalsaNia.Kernel.TX.Units.
-using System;
 
 namespace ZalsaNia.Kernel.TX.Units
 {
