@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using ZalsaNia.Cad.Design.Automating;
 using ZalsaNia.Cad.Design.DB.Documents;
-using ZalsaNia.Cad.Design.DB.Inclusion;
-using ZalsaNia.Cad.Design.DB.Positioning;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.DB.Functions;
@@ -25,8 +23,7 @@ namespace Example
       ProvidedFunctionPublishingsFolderEntity lFunction = new ProvidedFunctionPublishingsFolderEntity( lPart, 0 ) { Name = "Drill" };
       foreach ( DesignDocument lDefinition in new DesignDocument[] { lPart, lPart, lSubAssembly } )
       {
-        InclusionOperation lInclusion = lAssembly.MakeMechanicalDocumentInclusion( lDefinition, null, null, false, null, null );
-        lAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
+        Program.Include( lAssembly, lDefinition, null );
       }
       DocumentId lAssemblyId = DocumentsHost.MakeDocumentId( lAssembly );
 

@@ -5,8 +5,6 @@ using ZalsaNia.Cad.Design.DB;
 using ZalsaNia.Cad.Design.DB.Bom;
 using ZalsaNia.Cad.Design.DB.Bom.Documents;
 using ZalsaNia.Cad.Design.DB.Documents;
-using ZalsaNia.Cad.Design.DB.Inclusion;
-using ZalsaNia.Cad.Design.DB.Positioning;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.DB.Properties;
@@ -84,9 +82,7 @@ namespace Example
 
     private static void Include( AssemblyDocument inAssembly, PartDocument inPart, string inName, string inNumber )
     {
-      InclusionOperation lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inPart, null, null, false, null, inName );
-      inAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
-      ( ( NodeEntity )lInclusion.Occurrence ).OccurrenceProperties = new[]
+      ( (NodeEntity) Program.Include( inAssembly, inPart, inName ).Occurrence ).OccurrenceProperties = new[]
       {
         new PropertyWithDefinition { Id = NameId, Value = new ZalsaNia.Kernel.TX.Properties.Property( inName ) },
         new PropertyWithDefinition { Id = NumberId, Value = new ZalsaNia.Kernel.TX.Properties.Property( inNumber ) }

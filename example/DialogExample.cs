@@ -3,8 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using ZalsaNia.Cad.Design.Automating;
 using ZalsaNia.Cad.Design.DB.Documents;
-using ZalsaNia.Cad.Design.DB.Inclusion;
-using ZalsaNia.Cad.Design.DB.Positioning;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.UI.Commands;
@@ -23,9 +21,9 @@ namespace Example
       AssemblyDocument lAssembly = new AssemblyDocument();
       foreach ( string lName in new[] { "Bracket", "Plate" } )
       {
-        Include( lAssembly, new PartDocument(), lName );
+        Program.Include( lAssembly, new PartDocument(), lName );
       }
-      Include( lAssembly, new AssemblyDocument(), "Hinge" );
+      Program.Include( lAssembly, new AssemblyDocument(), "Hinge" );
       MenuCommand.CurrentDocument = lAssembly;
 
       Timer lUser = new Timer { Interval = 1500 };
@@ -51,12 +49,6 @@ namespace Example
 
       Console.WriteLine( "AskOccurrence: " + lType + ", " + ElementsHost.FindElement( lAnswer ).Name );
       Console.WriteLine( "Journal on after the dialog: " + Journaling.IsOn );
-    }
-
-    private static void Include( AssemblyDocument inAssembly, DesignDocument inDefinition, string inName )
-    {
-      InclusionOperation lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inDefinition, null, null, false, null, inName );
-      inAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
     }
 
     private static ComboBox Find( Control inControl )

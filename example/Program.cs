@@ -2,6 +2,8 @@ using System;
 using ZalsaNia.Cad.Design.Automating;
 using ZalsaNia.Cad.Design.Automating.Host;
 using ZalsaNia.Cad.Design.DB.Documents;
+using ZalsaNia.Cad.Design.DB.Inclusion;
+using ZalsaNia.Cad.Design.DB.Positioning;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 
@@ -48,6 +50,16 @@ namespace Example
       SimulationsExample.Run();
       ToolsExample.Run();
       DialogExample.Run();
+    }
+
+    /// <summary>
+    /// Includes the definition in the assembly as the CAD program does, filling its representations.
+    /// </summary>
+    internal static InclusionOperation Include( AssemblyDocument inAssembly, DesignDocument inDefinition, string inName )
+    {
+      InclusionOperation lInclusion = inAssembly.MakeMechanicalDocumentInclusion( inDefinition, null, null, false, null, inName );
+      inAssembly.PositionInclusion( lInclusion, null, true, FixedAddingMode.None, -1, null );
+      return lInclusion;
     }
   }
 }
