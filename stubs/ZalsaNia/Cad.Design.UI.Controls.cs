@@ -89,7 +89,7 @@ namespace ZalsaNia.Cad.Design.UI.Controls
     protected override void OnCreateControl()
     {
       base.OnCreateControl();
-      list.Items.AddRange( Nodes.ToArray() );
+      list.Items.AddRange( Nodes.Where( n => !list.Items.Contains( n ) ).ToArray() );
       ShowValue();
     }
 

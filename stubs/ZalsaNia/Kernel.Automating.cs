@@ -195,7 +195,6 @@ namespace ZalsaNia.Kernel.Automating
   {
     None,
     Yes,
-    Accepted,
     Previous
   }
 

@@ -17,6 +17,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
   {
     private readonly PartEntity firstPart;
     private readonly PartEntity secondPart;
+    private readonly NodeEntity subAssembly;
 
     /// <summary>
     /// The current document: an assembly that includes two parts and a sub-assembly.
@@ -26,7 +27,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
       AssemblyDocument lAssembly = new AssemblyDocument();
       firstPart = (PartEntity) Include( lAssembly, new PartDocument(), null, "first" ).Occurrence;
       secondPart = (PartEntity) Include( lAssembly, new PartDocument(), null, "second" ).Occurrence;
-      Include( lAssembly, new AssemblyDocument(), null, "sub" );
+      subAssembly = (NodeEntity) Include( lAssembly, new AssemblyDocument(), null, "sub" ).Occurrence;
       MenuCommand.CurrentDocument = lAssembly;
     }
 
@@ -103,9 +104,18 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
       Assert.Equal( UserAnswerType.Yes, Ask( lQuestion, ElementId.Empty, ( f, l, j ) => { l.SelectedItem = firstPart; Press( f, "Accept" ); }, out ElementId lAnswer ) );
       Assert.Equal( Id( firstPart ), lAnswer );
       object lShown = null;
-      Assert.Equal( UserAnswerType.Yes, Ask( lQuestion, Id( secondPart ), ( f, l, j ) => { lShown = l.SelectedItem; Press( f, "Accept" ); }, out lAnswer ) );
+      object[] lOffered = null;
+      Assert.Equal( UserAnswerType.Yes, Ask( lQuestion, Id( secondPart ), ( f, l, j ) => { lShown = l.SelectedItem; lOffered = l.Items.Cast<object>().ToArray(); Press( f, "Accept" ); }, out lAnswer ) );
       Assert.Same( secondPart, lShown );
+      Assert.Equal( 2, lOffered.Length );
+      Assert.Single( lOffered, firstPart );
+      Assert.Single( lOffered, secondPart );
       Assert.Equal( Id( secondPart ), lAnswer );
+
+      // A suggestion that the part-only flags do not admit is still shown and answered.
+      Assert.Equal( UserAnswerType.Yes, Ask( lQuestion, Id( subAssembly ), ( f, l, j ) => { lShown = l.SelectedItem; Press( f, "Accept" ); }, out lAnswer ) );
+      Assert.Same( subAssembly, lShown );
+      Assert.Equal( Id( subAssembly ), lAnswer );
 
       // Accept with nothing chosen does not go through while a value is required.
       bool lStillOpen = false;
