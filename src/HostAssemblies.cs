@@ -768,7 +768,10 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			CollisionsManagementOperation management = CollisionsManagementOperation.GetManagement(assemblyDoc);
 
 			// Update state
-			management.ChecksMechanisms = inIsChecking;
+			if (management != null)
+			{
+				management.ChecksMechanisms = inIsChecking;
+			}
 		}
 
 		public ElementId GetOccurrencePublishing(ElementId inOccurrenceId, ElementId inPublishingId)

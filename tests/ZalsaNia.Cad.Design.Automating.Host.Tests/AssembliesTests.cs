@@ -152,6 +152,11 @@ namespace ZalsaNia.Cad.Design.Automating.Host.Tests
       Assert.Null( CollisionsFolderEntity.GetFolder( assembly ) );
       Assemblies.GetCollisionsManagement( Id( assembly ), out lId, out lIntersections, out lThreading, out lRefresh );
       Assert.Equal( ElementId.Empty, lId );
+
+      // With the management off, there is nothing to check the mechanisms on.
+      Modifying( () => Assemblies.SetCollisionsManagementCheckingMechanisms( Id( assembly ), true ) );
+      Assert.False( Assemblies.IsCollisionsManagementCheckingMechanisms( Id( assembly ) ) );
+      Assert.Null( CollisionsManagementOperation.GetManagement( assembly ) );
     }
 
     [Fact]
