@@ -33,19 +33,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// SymmetriesFolderEntity.IsSymmetrical. The lookup uses "as", so an id that names no
 			// design document passes null on to IsSymmetrical instead of failing with a cast
 			// error.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			bool tmpIsSymmetrical;
 			tmpIsSymmetrical=SymmetriesFolderEntity.IsSymmetrical(tmpDoc);
 			
-			bool tmpOutIsSymmetrical;
-			tmpOutIsSymmetrical=tmpIsSymmetrical;
-			
-			return tmpOutIsSymmetrical;
+			return tmpIsSymmetrical;
 		}
 		
 		//==================================================================
@@ -54,11 +48,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Lists the ids of every symmetry under the document's symmetries folder, at any
 			// depth, in the folder's own enumeration order.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			System.Collections.Generic.List<ElementId> tmpOutSymmetryIds;
 			tmpOutSymmetryIds=new System.Collections.Generic.List<ElementId>();
@@ -89,11 +80,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Maps a symmetry element to its automation type. An id that does not resolve to a
 			// symmetry gives Undefined instead of throwing.
-			ElementId tmpElementId;
-			tmpElementId=inElementId;
-			
 			ZalsaNia.Cad.Design.DB.Symmetries.SymmetryEntity tmpSymmetry;
-			tmpSymmetry=ElementsHost.FindElement(tmpElementId) as SymmetryEntity;
+			tmpSymmetry=ElementsHost.FindElement(inElementId) as SymmetryEntity;
 			
 			if ((tmpSymmetry==null))
 			{
@@ -118,11 +106,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Reads the plane of a plane symmetry. The direct cast throws if the id names anything
 			// else, so check GetSymmetryType first.
-			ElementId tmpElementId;
-			tmpElementId=inElementId;
-			
 			ZalsaNia.Cad.Design.DB.Symmetries.PlaneSymmetryEntity tmpSymmetry;
-			tmpSymmetry=(PlaneSymmetryEntity)(ElementsHost.FindElement(tmpElementId));
+			tmpSymmetry=(PlaneSymmetryEntity)(ElementsHost.FindElement(inElementId));
 			
 			outPlane=SmartPlane3DConverter.ToAutomating(tmpSymmetry.Plane);
 		}
@@ -143,18 +128,12 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// or derived documents requires the opposite; see CreateMirrorDocument.
 			ApplicationHost.CheckModifying();
 			
-			ElementId tmpElementId;
-			tmpElementId=inElementId;
-			
-			SmartPlane3D tmpPlane;
-			tmpPlane=inPlane;
-			
 			ZalsaNia.Cad.Design.DB.Symmetries.PlaneSymmetryEntity tmpSymmetry;
-			tmpSymmetry=(PlaneSymmetryEntity)(ElementsHost.FindElement(tmpElementId));
+			tmpSymmetry=(PlaneSymmetryEntity)(ElementsHost.FindElement(inElementId));
 			
 			// Only the geometry changes here. No creation feature is recorded, unlike in
 			// CreatePlaneSymmetry.
-			tmpSymmetry.Plane=SmartPlane3DConverter.FromAutomating(tmpPlane);
+			tmpSymmetry.Plane=SmartPlane3DConverter.FromAutomating(inPlane);
 		}
 		
 		//==================================================================
@@ -172,21 +151,15 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			
 			ApplicationHost.CheckModifying();
 			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			SmartPlane3D tmpPlane;
-			tmpPlane=inPlane;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			ZalsaNia.Cad.Design.DB.Symmetries.PlaneSymmetryEntity tmpSymmetry;
 			// The entity gets its plane before it is filed, so it never sits in the folder without
 			// geometry.
-			tmpSymmetry=new PlaneSymmetryEntity(tmpDoc, (int) 0);
+			tmpSymmetry=new PlaneSymmetryEntity(tmpDoc, 0);
 			
-			tmpSymmetry.Plane=SmartPlane3DConverter.FromAutomating(tmpPlane);
+			tmpSymmetry.Plane=SmartPlane3DConverter.FromAutomating(inPlane);
 			
 			ZalsaNia.Cad.Design.DB.Symmetries.SymmetriesFolderEntity tmpFolder;
 			// The folder is created on the first symmetry. After that, GetSymmetries and
@@ -198,7 +171,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			ZalsaNia.Cad.Design.DB.Symmetries.SymmetryCreation tmpFeature;
 			// The creation feature is built after the entity is in the folder and refers to that
 			// entity. Keep this order so that the feature sees a filed symmetry.
-			tmpFeature=new SymmetryCreation(tmpDoc, (int) 0, tmpSymmetry);
+			tmpFeature=new SymmetryCreation(tmpDoc, 0, tmpSymmetry);
 			
 			tmpFeature.Create();
 			
@@ -220,11 +193,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Reads the axis of a revolution symmetry. As with the plane getter, the cast throws
 			// if the id names another kind of element.
-			ElementId tmpElementId;
-			tmpElementId=inElementId;
-			
 			ZalsaNia.Cad.Design.DB.Symmetries.RevolutionSymmetryEntity tmpSymmetry;
-			tmpSymmetry=(RevolutionSymmetryEntity)(ElementsHost.FindElement(tmpElementId));
+			tmpSymmetry=(RevolutionSymmetryEntity)(ElementsHost.FindElement(inElementId));
 			
 			outAxis=SmartAxis3DConverter.ToAutomating(tmpSymmetry.Axis);
 		}
@@ -243,16 +213,10 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			
 			ApplicationHost.CheckModifying();
 			
-			ElementId tmpElementId;
-			tmpElementId=inElementId;
-			
-			SmartAxis3D tmpAxis;
-			tmpAxis=inAxis;
-			
 			ZalsaNia.Cad.Design.DB.Symmetries.RevolutionSymmetryEntity tmpSymmetry;
-			tmpSymmetry=(RevolutionSymmetryEntity)(ElementsHost.FindElement(tmpElementId));
+			tmpSymmetry=(RevolutionSymmetryEntity)(ElementsHost.FindElement(inElementId));
 			
-			tmpSymmetry.Axis=SmartAxis3DConverter.FromAutomating(tmpAxis);
+			tmpSymmetry.Axis=SmartAxis3DConverter.FromAutomating(inAxis);
 		}
 		
 		//==================================================================
@@ -270,19 +234,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			
 			ApplicationHost.CheckModifying();
 			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			SmartAxis3D tmpAxis;
-			tmpAxis=inAxis;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			ZalsaNia.Cad.Design.DB.Symmetries.RevolutionSymmetryEntity tmpSymmetry;
-			tmpSymmetry=new RevolutionSymmetryEntity(tmpDoc, (int) 0);
+			tmpSymmetry=new RevolutionSymmetryEntity(tmpDoc, 0);
 			
-			tmpSymmetry.Axis=SmartAxis3DConverter.FromAutomating(tmpAxis);
+			tmpSymmetry.Axis=SmartAxis3DConverter.FromAutomating(inAxis);
 			
 			ZalsaNia.Cad.Design.DB.Symmetries.SymmetriesFolderEntity tmpFolder;
 			tmpFolder=SymmetriesFolderEntity.GetOrCreateFolder(tmpDoc);
@@ -290,7 +248,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			tmpFolder.AddEntity(tmpSymmetry);
 			
 			ZalsaNia.Cad.Design.DB.Symmetries.SymmetryCreation tmpFeature;
-			tmpFeature=new SymmetryCreation(tmpDoc, (int) 0, tmpSymmetry);
+			tmpFeature=new SymmetryCreation(tmpDoc, 0, tmpSymmetry);
 			
 			tmpFeature.Create();
 			
@@ -310,11 +268,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Returns DocumentId.Empty when the document has no symmetrical counterpart. An id
 			// that names no design document makes tmpDoc null, and the member call then throws.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpSymmDoc;
 			tmpSymmDoc=tmpDoc.SearchSymmetricalDocument();
@@ -336,11 +291,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Same contract as SearchSymmetricalDocument, but it follows the mirror relation
 			// instead.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDerivedDoc;
 			tmpDerivedDoc=tmpDoc.SearchMirrorDocument();
@@ -362,11 +314,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// False both for an unknown document and for a document that is not derived. True only
 			// when its derivation operation is a mirroring one.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			bool tmpOutIsMirror;
 			if ((tmpDoc==null))
@@ -407,17 +356,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// progress. Presumably it opens its own work through the PDM sequence below.
 			ApplicationHost.CheckNotModifying();
 			
-			PdmObjectId tmpOwnerId;
-			tmpOwnerId=inOwnerId;
-			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			System.Boolean tmpUseDefaultTemplate;
-			tmpUseDefaultTemplate=inUseDefaultTemplate;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDerivedDoc;
-			tmpDerivedDoc=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDerivedDoc=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpSymmDoc;
 			// A document that already has a symmetrical counterpart cannot also get a mirror. This
@@ -432,7 +372,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			Kernel.TX.Pdm.INodeObject tmpOwnerNodeObject;
 			// The owner is looked up by its vault id and cast directly, so an id that names
 			// something other than a node object throws here, before the sequence starts.
-			tmpOwnerNodeObject=(INodeObject)(PdmClientStore.CurrentPdmClient.SearchObjectInVault(tmpOwnerId.Id));
+			tmpOwnerNodeObject=(INodeObject)(PdmClientStore.CurrentPdmClient.SearchObjectInVault(inOwnerId.Id));
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpOutDoc;
 			// The sequence groups the PDM work of the creation. Terminate is reached only on
@@ -442,13 +382,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			{
 				if ((tmpDerivedDoc is PartDocument))
 				{
-					tmpOutDoc=(tmpDerivedDoc as PartDocument).MakeMirroredPart(tmpOwnerNodeObject, tmpUseDefaultTemplate);
+					tmpOutDoc=(tmpDerivedDoc as PartDocument).MakeMirroredPart(tmpOwnerNodeObject, inUseDefaultTemplate);
 				}
 				else
 				{
 					if ((tmpDerivedDoc is AssemblyDocument))
 					{
-						tmpOutDoc=(tmpDerivedDoc as AssemblyDocument).MakeMirroredAssembly(tmpOwnerNodeObject, tmpUseDefaultTemplate);
+						tmpOutDoc=(tmpDerivedDoc as AssemblyDocument).MakeMirroredAssembly(tmpOwnerNodeObject, inUseDefaultTemplate);
 					}
 					else
 					{
@@ -477,11 +417,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// A document is derived exactly when it has a derivation operation. An unknown id
 			// gives false rather than an error.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=DocumentsHost.FindDocument(tmpDocumentId) as DesignDocument;
+			tmpDoc=DocumentsHost.FindDocument(inDocumentId) as DesignDocument;
 			
 			bool tmpOutIsDerived;
 			if ((tmpDoc==null))
@@ -501,11 +438,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Returns DocumentId.Empty for a document that is not derived. Unlike IsDerived, an
 			// unknown id throws at the direct cast.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDerivedDoc;
-			tmpDerivedDoc=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDerivedDoc=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Derivations.DerivationOperation tmpDeriveOperation;
 			tmpDeriveOperation=tmpDerivedDoc.DerivationOperation;
@@ -529,46 +463,27 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// Reads every inheritance flag of a derived document. A document that is not derived
 			// has a null DerivationOperation, and the first property read then throws, so check
 			// IsDerived first.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
-			tmpDoc=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDoc=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Derivations.DerivationOperation tmpDerivationOperation;
 			tmpDerivationOperation=tmpDoc.DerivationOperation;
 			
-			bool tmpOutInheritsName;
-			tmpOutInheritsName=tmpDerivationOperation.InheritsName;
-			outName=tmpOutInheritsName;
+			outName=tmpDerivationOperation.InheritsName;
 			
-			bool tmpOutInheritsDescription;
-			tmpOutInheritsDescription=tmpDerivationOperation.InheritsDescription;
-			outDescription=tmpOutInheritsDescription;
+			outDescription=tmpDerivationOperation.InheritsDescription;
 			
-			bool tmpOutInheritsCode;
-			tmpOutInheritsCode=tmpDerivationOperation.InheritsCode;
-			outCode=tmpOutInheritsCode;
+			outCode=tmpDerivationOperation.InheritsCode;
 			
-			bool tmpOutInheritsPartNumber;
-			tmpOutInheritsPartNumber=tmpDerivationOperation.InheritsPartNumber;
-			outPartNumber=tmpOutInheritsPartNumber;
+			outPartNumber=tmpDerivationOperation.InheritsPartNumber;
 			
-			bool tmpOutInheritsComplementaryPartNumber;
-			tmpOutInheritsComplementaryPartNumber=tmpDerivationOperation.InheritsComplementaryPartNumber;
-			outComplementaryPartNumber=tmpOutInheritsComplementaryPartNumber;
+			outComplementaryPartNumber=tmpDerivationOperation.InheritsComplementaryPartNumber;
 			
-			bool tmpOutInheritsManufacturer;
-			tmpOutInheritsManufacturer=tmpDerivationOperation.InheritsManufacturer;
-			outManufacturer=tmpOutInheritsManufacturer;
+			outManufacturer=tmpDerivationOperation.InheritsManufacturer;
 			
-			bool tmpOutInheritsManufacturerPartNumber;
-			tmpOutInheritsManufacturerPartNumber=tmpDerivationOperation.InheritsManufacturerPartNumber;
-			outManufacturerPartNumber=tmpOutInheritsManufacturerPartNumber;
+			outManufacturerPartNumber=tmpDerivationOperation.InheritsManufacturerPartNumber;
 			
-			bool tmpOutInheritsComment;
-			tmpOutInheritsComment=tmpDerivationOperation.InheritsComment;
-			outComment=tmpOutInheritsComment;
+			outComment=tmpDerivationOperation.InheritsComment;
 			
 			ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.DB.Parameters.ParameterEntity> tmpInheritedOtherSystemParameters;
 			// The operation fills a list supplied by the caller. A fresh list is passed so that
@@ -588,61 +503,33 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			
 			// The output named NonSystemParameters is read from InheritsParameters. The two names
 			// refer to the same flag.
-			bool tmpOutInheritsParameters;
-			tmpOutInheritsParameters=tmpDerivationOperation.InheritsParameters;
-			outNonSystemParameters=tmpOutInheritsParameters;
+			outNonSystemParameters=tmpDerivationOperation.InheritsParameters;
 			
-			bool tmpOutInheritsPoints;
-			tmpOutInheritsPoints=tmpDerivationOperation.InheritsPoints;
-			outPoints=tmpOutInheritsPoints;
+			outPoints=tmpDerivationOperation.InheritsPoints;
 			
-			bool tmpOutInheritsAxes;
-			tmpOutInheritsAxes=tmpDerivationOperation.InheritsAxes;
-			outAxes=tmpOutInheritsAxes;
+			outAxes=tmpDerivationOperation.InheritsAxes;
 			
-			bool tmpOutInheritsPlanes;
-			tmpOutInheritsPlanes=tmpDerivationOperation.InheritsPlanes;
-			outPlanes=tmpOutInheritsPlanes;
+			outPlanes=tmpDerivationOperation.InheritsPlanes;
 			
-			bool tmpOutInheritsFrames;
-			tmpOutInheritsFrames=tmpDerivationOperation.InheritsFrames;
-			outFrames=tmpOutInheritsFrames;
+			outFrames=tmpDerivationOperation.InheritsFrames;
 			
-			bool tmpOutInheritsSketches;
-			tmpOutInheritsSketches=tmpDerivationOperation.InheritsSketches;
-			outSketches=tmpOutInheritsSketches;
+			outSketches=tmpDerivationOperation.InheritsSketches;
 			
-			bool tmpOutInheritsShapes;
-			tmpOutInheritsShapes=tmpDerivationOperation.InheritsShapes;
-			outShapes=tmpOutInheritsShapes;
+			outShapes=tmpDerivationOperation.InheritsShapes;
 			
-			bool tmpOutInheritsPublishings;
-			tmpOutInheritsPublishings=tmpDerivationOperation.InheritsPublishings;
-			outPublishings=tmpOutInheritsPublishings;
+			outPublishings=tmpDerivationOperation.InheritsPublishings;
 			
-			bool tmpOutInheritsFunctions;
-			tmpOutInheritsFunctions=tmpDerivationOperation.InheritsFunctions;
-			outFunctions=tmpOutInheritsFunctions;
+			outFunctions=tmpDerivationOperation.InheritsFunctions;
 			
-			bool tmpOutInheritsSymmetries;
-			tmpOutInheritsSymmetries=tmpDerivationOperation.InheritsSymmetries;
-			outSymmetries=tmpOutInheritsSymmetries;
+			outSymmetries=tmpDerivationOperation.InheritsSymmetries;
 			
-			bool tmpOutInheritsUnsectionabilities;
-			tmpOutInheritsUnsectionabilities=tmpDerivationOperation.InheritsUnsectionabilities;
-			outUnsectionabilities=tmpOutInheritsUnsectionabilities;
+			outUnsectionabilities=tmpDerivationOperation.InheritsUnsectionabilities;
 			
-			bool tmpOutInheritsRepresentations;
-			tmpOutInheritsRepresentations=tmpDerivationOperation.InheritsRepresentations;
-			outRepresentations=tmpOutInheritsRepresentations;
+			outRepresentations=tmpDerivationOperation.InheritsRepresentations;
 			
-			bool tmpOutInheritsSets;
-			tmpOutInheritsSets=tmpDerivationOperation.InheritsSets;
-			outSets=tmpOutInheritsSets;
+			outSets=tmpDerivationOperation.InheritsSets;
 			
-			bool tmpOutInheritsCameras;
-			tmpOutInheritsCameras=tmpDerivationOperation.InheritsCameras;
-			outCameras=tmpOutInheritsCameras;
+			outCameras=tmpDerivationOperation.InheritsCameras;
 		}
 		
 		//==================================================================
@@ -682,101 +569,29 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// Flags are changed in place, so a modification must be in progress.
 			ApplicationHost.CheckModifying();
 			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			System.Boolean tmpName;
-			tmpName=inName;
-			
-			System.Boolean tmpDescription;
-			tmpDescription=inDescription;
-			
-			System.Boolean tmpCode;
-			tmpCode=inCode;
-			
-			System.Boolean tmpPartNumber;
-			tmpPartNumber=inPartNumber;
-			
-			System.Boolean tmpComplementaryPartNumber;
-			tmpComplementaryPartNumber=inComplementaryPartNumber;
-			
-			System.Boolean tmpManufacturer;
-			tmpManufacturer=inManufacturer;
-			
-			System.Boolean tmpManufacturerPartNumber;
-			tmpManufacturerPartNumber=inManufacturerPartNumber;
-			
-			System.Boolean tmpComment;
-			tmpComment=inComment;
-			
-			System.Collections.Generic.List<ElementId> tmpOtherSystemParameters;
-			tmpOtherSystemParameters=inOtherSystemParameters;
-			
-			System.Boolean tmpNonSystemParameters;
-			tmpNonSystemParameters=inNonSystemParameters;
-			
-			System.Boolean tmpPoints;
-			tmpPoints=inPoints;
-			
-			System.Boolean tmpAxes;
-			tmpAxes=inAxes;
-			
-			System.Boolean tmpPlanes;
-			tmpPlanes=inPlanes;
-			
-			System.Boolean tmpFrames;
-			tmpFrames=inFrames;
-			
-			System.Boolean tmpSketches;
-			tmpSketches=inSketches;
-			
-			System.Boolean tmpShapes;
-			tmpShapes=inShapes;
-			
-			System.Boolean tmpPublishings;
-			tmpPublishings=inPublishings;
-			
-			System.Boolean tmpFunctions;
-			tmpFunctions=inFunctions;
-			
-			System.Boolean tmpSymmetries;
-			tmpSymmetries=inSymmetries;
-			
-			System.Boolean tmpUnsectionabilities;
-			tmpUnsectionabilities=inUnsectionabilities;
-			
-			System.Boolean tmpRepresentations;
-			tmpRepresentations=inRepresentations;
-			
-			System.Boolean tmpSets;
-			tmpSets=inSets;
-			
-			System.Boolean tmpCameras;
-			tmpCameras=inCameras;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDoc;
 			// As in the getter, a document that is not derived throws on the first assignment
 			// below. Nothing has been changed at that point.
-			tmpDoc=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDoc=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Derivations.DerivationOperation tmpDerivationOperation;
 			tmpDerivationOperation=tmpDoc.DerivationOperation;
 			
-			tmpDerivationOperation.InheritsName=tmpName;
+			tmpDerivationOperation.InheritsName=inName;
 			
-			tmpDerivationOperation.InheritsDescription=tmpDescription;
+			tmpDerivationOperation.InheritsDescription=inDescription;
 			
-			tmpDerivationOperation.InheritsCode=tmpCode;
+			tmpDerivationOperation.InheritsCode=inCode;
 			
-			tmpDerivationOperation.InheritsPartNumber=tmpPartNumber;
+			tmpDerivationOperation.InheritsPartNumber=inPartNumber;
 			
-			tmpDerivationOperation.InheritsComplementaryPartNumber=tmpComplementaryPartNumber;
+			tmpDerivationOperation.InheritsComplementaryPartNumber=inComplementaryPartNumber;
 			
-			tmpDerivationOperation.InheritsManufacturer=tmpManufacturer;
+			tmpDerivationOperation.InheritsManufacturer=inManufacturer;
 			
-			tmpDerivationOperation.InheritsManufacturerPartNumber=tmpManufacturerPartNumber;
+			tmpDerivationOperation.InheritsManufacturerPartNumber=inManufacturerPartNumber;
 			
-			tmpDerivationOperation.InheritsComment=tmpComment;
+			tmpDerivationOperation.InheritsComment=inComment;
 			
 			ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.DB.Parameters.ParameterEntity> tmpInheritedOtherSystemParameters;
 			tmpInheritedOtherSystemParameters=new ZalsaNia.Kernel.SX.Collections.Generic.List<ZalsaNia.Kernel.DB.Parameters.ParameterEntity>();
@@ -784,7 +599,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// A null list throws here, after the eight property flags above have already been set,
 			// so a partial update is possible. Every id must name a parameter element, or the cast
 			// throws at that point.
-			foreach (ElementId tmpParamId in tmpOtherSystemParameters)
+			foreach (ElementId tmpParamId in inOtherSystemParameters)
 			{
 				tmpInheritedOtherSystemParameters.Add((ZalsaNia.Kernel.DB.Parameters.ParameterEntity)(ElementsHost.FindElement(tmpParamId)));
 			}
@@ -793,33 +608,33 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// empty list leaves none inherited.
 			tmpDerivationOperation.SetInheritedOtherSystemParameters(tmpInheritedOtherSystemParameters);
 			
-			tmpDerivationOperation.InheritsParameters=tmpNonSystemParameters;
+			tmpDerivationOperation.InheritsParameters=inNonSystemParameters;
 			
-			tmpDerivationOperation.InheritsPoints=tmpPoints;
+			tmpDerivationOperation.InheritsPoints=inPoints;
 			
-			tmpDerivationOperation.InheritsAxes=tmpAxes;
+			tmpDerivationOperation.InheritsAxes=inAxes;
 			
-			tmpDerivationOperation.InheritsPlanes=tmpPlanes;
+			tmpDerivationOperation.InheritsPlanes=inPlanes;
 			
-			tmpDerivationOperation.InheritsFrames=tmpFrames;
+			tmpDerivationOperation.InheritsFrames=inFrames;
 			
-			tmpDerivationOperation.InheritsSketches=tmpSketches;
+			tmpDerivationOperation.InheritsSketches=inSketches;
 			
-			tmpDerivationOperation.InheritsShapes=tmpShapes;
+			tmpDerivationOperation.InheritsShapes=inShapes;
 			
-			tmpDerivationOperation.InheritsPublishings=tmpPublishings;
+			tmpDerivationOperation.InheritsPublishings=inPublishings;
 			
-			tmpDerivationOperation.InheritsFunctions=tmpFunctions;
+			tmpDerivationOperation.InheritsFunctions=inFunctions;
 			
-			tmpDerivationOperation.InheritsSymmetries=tmpSymmetries;
+			tmpDerivationOperation.InheritsSymmetries=inSymmetries;
 			
-			tmpDerivationOperation.InheritsUnsectionabilities=tmpUnsectionabilities;
+			tmpDerivationOperation.InheritsUnsectionabilities=inUnsectionabilities;
 			
-			tmpDerivationOperation.InheritsRepresentations=tmpRepresentations;
+			tmpDerivationOperation.InheritsRepresentations=inRepresentations;
 			
-			tmpDerivationOperation.InheritsSets=tmpSets;
+			tmpDerivationOperation.InheritsSets=inSets;
 			
-			tmpDerivationOperation.InheritsCameras=tmpCameras;
+			tmpDerivationOperation.InheritsCameras=inCameras;
 		}
 		
 		//==================================================================
@@ -839,33 +654,24 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			
 			ApplicationHost.CheckNotModifying();
 			
-			PdmObjectId tmpOwnerId;
-			tmpOwnerId=inOwnerId;
-			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			System.Boolean tmpUseDefaultTemplate;
-			tmpUseDefaultTemplate=inUseDefaultTemplate;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpBaseDoc;
-			tmpBaseDoc=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpBaseDoc=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			Kernel.TX.Pdm.INodeObject tmpOwnerEntity;
-			tmpOwnerEntity=(INodeObject)(PdmClientStore.CurrentPdmClient.SearchObjectInVault(tmpOwnerId.Id));
+			tmpOwnerEntity=(INodeObject)(PdmClientStore.CurrentPdmClient.SearchObjectInVault(inOwnerId.Id));
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpOutDoc;
 			using (IPdmSequence tmpCreateDerivedDocumentSequence = PdmClientStore.CurrentPdmClient.MakePdmSequence("ZalsaNiaDesignHost.Tools.CreateDerivedDocument()"))
 			{
 				if ((tmpBaseDoc is PartDocument))
 				{
-					tmpOutDoc=(tmpBaseDoc as PartDocument).MakeDerivedPart(tmpOwnerEntity, tmpUseDefaultTemplate);
+					tmpOutDoc=(tmpBaseDoc as PartDocument).MakeDerivedPart(tmpOwnerEntity, inUseDefaultTemplate);
 				}
 				else
 				{
 					if ((tmpBaseDoc is AssemblyDocument))
 					{
-						tmpOutDoc=(tmpBaseDoc as AssemblyDocument).MakeDerivedAssembly(tmpOwnerEntity, tmpUseDefaultTemplate);
+						tmpOutDoc=(tmpBaseDoc as AssemblyDocument).MakeDerivedAssembly(tmpOwnerEntity, inUseDefaultTemplate);
 					}
 					else
 					{
@@ -890,9 +696,6 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		//==================================================================
 		public void GetStockManagement(DocumentId inDocumentId, out StockManagementType outType, out DocumentId outStockDocumentId, out ElementId outStockOccurrenceId, out SmartText outStockName, out SmartText outStockDescription, out SmartText outStockPartNumber, out SmartText outStockMajorRevision)
 		{
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			// Every out value is set to empty or null up front. Each branch below then fills only
 			// the values that apply to its type, and the others keep these defaults.
 			outStockDocumentId=DocumentId.Empty;
@@ -908,7 +711,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			outStockMajorRevision=null;
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			StockManagementOperation tmpManagerOperation;
 			tmpManagerOperation=StockManagementOperation.GetManagement(tmpDocument);
@@ -967,9 +770,6 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		{
 			// Same as GetStockManagement, with the dimensions text added. The dimensions are
 			// reported only for a manual definition.
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			outStockDocumentId=DocumentId.Empty;
 			
 			outStockOccurrenceId=ElementId.Empty;
@@ -985,7 +785,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			outStockDimensions=null;
 			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			StockManagementOperation tmpManagerOperation;
 			tmpManagerOperation=StockManagementOperation.GetManagement(tmpDocument);
@@ -1039,11 +839,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		//==================================================================
 		public void GetStockParameters(DocumentId inDocumentId, out ElementId outStockName, out ElementId outStockDescription, out ElementId outStockPartNumber, out ElementId outStockMajorRevision)
 		{
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			// Returns the ids of the stock parameter entities, whatever the management type is.
 			// What MakeElementId gives when an entity is absent depends on that method.
@@ -1059,11 +856,8 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 		//==================================================================
 		public void GetStockParameters2(DocumentId inDocumentId, out ElementId outStockName, out ElementId outStockDescription, out ElementId outStockPartNumber, out ElementId outStockMajorRevision, out ElementId outStockDimensions)
 		{
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			outStockName=ElementsHost.MakeElementId(StockParametersFolderEntity.GetNameParameterEntity(tmpDocument));
 			
@@ -1094,39 +888,15 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				Journaling.WriteArgument("inStockMajorRevision", inStockMajorRevision);
 			}
 			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			StockManagementType tmpType;
-			tmpType=inType;
-			
-			DocumentId tmpStockDocumentId;
-			tmpStockDocumentId=inStockDocumentId;
-			
-			ElementId tmpStockOccurrenceId;
-			tmpStockOccurrenceId=inStockOccurrenceId;
-			
-			SmartText tmpStockName;
-			tmpStockName=inStockName;
-			
-			SmartText tmpStockDescription;
-			tmpStockDescription=inStockDescription;
-			
-			SmartText tmpStockPartNumber;
-			tmpStockPartNumber=inStockPartNumber;
-			
-			SmartText tmpStockMajorRevision;
-			tmpStockMajorRevision=inStockMajorRevision;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Stocks.StockManagementOperation tmpManagerOperation;
 			tmpManagerOperation=StockManagementOperation.GetManagement(tmpDocument);
 			
 			// None removes both the management operation and the stock parameters folder. If there
 			// is no management operation, nothing is deleted, even if a folder exists.
-			if ((tmpType==StockManagementType.None))
+			if ((inType==StockManagementType.None))
 			{
 				if ((tmpManagerOperation!=null))
 				{
@@ -1140,7 +910,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// does not touch keep their earlier values, so the precedence order in
 			// GetStockManagement decides what is reported afterwards.
 			tmpManagerOperation=StockManagementOperation.GetOrCreateManagement(tmpDocument);
-			if ((tmpType==StockManagementType.Derivation))
+			if ((inType==StockManagementType.Derivation))
 			{
 				// Both derivation types link the document's own derivation operation. On a
 				// document that is not derived, this sets null, and GetStockManagement then no
@@ -1151,7 +921,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			}
 			else
 			{
-				if ((tmpType==StockManagementType.LikeBase))
+				if ((inType==StockManagementType.LikeBase))
 				{
 					tmpManagerOperation.DerivationOperation=tmpDocument.DerivationOperation;
 					tmpManagerOperation.IsStockLikeBase=true;
@@ -1159,7 +929,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				}
 				else
 				{
-					if ((tmpType==StockManagementType.OccurrenceDefinition))
+					if ((inType==StockManagementType.OccurrenceDefinition))
 					{
 						// The derivation link is cleared so that the occurrence takes effect under
 						// the getter's precedence. Any earlier DefinitionDocument is left as it
@@ -1168,18 +938,18 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 						
 						// The id must name a NodeEntity, or the cast throws after the derivation
 						// link has already been cleared.
-						tmpManagerOperation.DefinitionOccurrence=(Cad.Design.DB.NodeEntity)(ElementsHost.FindElement(tmpStockOccurrenceId));
+						tmpManagerOperation.DefinitionOccurrence=(Cad.Design.DB.NodeEntity)(ElementsHost.FindElement(inStockOccurrenceId));
 						return ;
 					}
 					else
 					{
-						if ((tmpType==StockManagementType.DocumentDefinition))
+						if ((inType==StockManagementType.DocumentDefinition))
 						{
 							// DefinitionOccurrence is not cleared here. An occurrence set earlier
 							// still wins over this document when the type is read back.
 							tmpManagerOperation.DerivationOperation=null;
 							
-							tmpManagerOperation.DefinitionDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpStockDocumentId));
+							tmpManagerOperation.DefinitionDocument=(DesignDocument)(DocumentsHost.FindDocument(inStockDocumentId));
 							return ;
 						}
 						else
@@ -1192,13 +962,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 							tmpManagerOperation.DefinitionDocument=null;
 							
 							// Texts are converted in the context of the target document.
-							tmpManagerOperation.ManualName=SmartTextConverter.FromAutomating(tmpStockName, tmpDocument);
+							tmpManagerOperation.ManualName=SmartTextConverter.FromAutomating(inStockName, tmpDocument);
 							
-							tmpManagerOperation.ManualDescription=SmartTextConverter.FromAutomating(tmpStockDescription, tmpDocument);
+							tmpManagerOperation.ManualDescription=SmartTextConverter.FromAutomating(inStockDescription, tmpDocument);
 							
-							tmpManagerOperation.ManualPartNumber=SmartTextConverter.FromAutomating(tmpStockPartNumber, tmpDocument);
+							tmpManagerOperation.ManualPartNumber=SmartTextConverter.FromAutomating(inStockPartNumber, tmpDocument);
 							
-							tmpManagerOperation.ManualMajorRevision=SmartTextConverter.FromAutomating(tmpStockMajorRevision, tmpDocument);
+							tmpManagerOperation.ManualMajorRevision=SmartTextConverter.FromAutomating(inStockMajorRevision, tmpDocument);
 						}
 						
 					}
@@ -1228,40 +998,13 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				Journaling.WriteArgument("inStockDimensions", inStockDimensions);
 			}
 			
-			DocumentId tmpDocumentId;
-			tmpDocumentId=inDocumentId;
-			
-			StockManagementType tmpType;
-			tmpType=inType;
-			
-			DocumentId tmpStockDocumentId;
-			tmpStockDocumentId=inStockDocumentId;
-			
-			ElementId tmpStockOccurrenceId;
-			tmpStockOccurrenceId=inStockOccurrenceId;
-			
-			SmartText tmpStockName;
-			tmpStockName=inStockName;
-			
-			SmartText tmpStockDescription;
-			tmpStockDescription=inStockDescription;
-			
-			SmartText tmpStockPartNumber;
-			tmpStockPartNumber=inStockPartNumber;
-			
-			SmartText tmpStockMajorRevision;
-			tmpStockMajorRevision=inStockMajorRevision;
-			
-			SmartText tmpStockDimensions;
-			tmpStockDimensions=inStockDimensions;
-			
 			ZalsaNia.Cad.Design.DB.Documents.DesignDocument tmpDocument;
-			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpDocumentId));
+			tmpDocument=(DesignDocument)(DocumentsHost.FindDocument(inDocumentId));
 			
 			ZalsaNia.Cad.Design.DB.Stocks.StockManagementOperation tmpManagerOperation;
 			tmpManagerOperation=StockManagementOperation.GetManagement(tmpDocument);
 			
-			if ((tmpType==StockManagementType.None))
+			if ((inType==StockManagementType.None))
 			{
 				if ((tmpManagerOperation!=null))
 				{
@@ -1272,7 +1015,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				return ;
 			}
 			tmpManagerOperation=StockManagementOperation.GetOrCreateManagement(tmpDocument);
-			if ((tmpType==StockManagementType.Derivation))
+			if ((inType==StockManagementType.Derivation))
 			{
 				tmpManagerOperation.DerivationOperation=tmpDocument.DerivationOperation;
 				tmpManagerOperation.IsStockLikeBase=false;
@@ -1280,7 +1023,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			}
 			else
 			{
-				if ((tmpType==StockManagementType.LikeBase))
+				if ((inType==StockManagementType.LikeBase))
 				{
 					tmpManagerOperation.DerivationOperation=tmpDocument.DerivationOperation;
 					tmpManagerOperation.IsStockLikeBase=true;
@@ -1288,20 +1031,20 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				}
 				else
 				{
-					if ((tmpType==StockManagementType.OccurrenceDefinition))
+					if ((inType==StockManagementType.OccurrenceDefinition))
 					{
 						tmpManagerOperation.DerivationOperation=null;
 						
-						tmpManagerOperation.DefinitionOccurrence=(Cad.Design.DB.NodeEntity)(ElementsHost.FindElement(tmpStockOccurrenceId));
+						tmpManagerOperation.DefinitionOccurrence=(Cad.Design.DB.NodeEntity)(ElementsHost.FindElement(inStockOccurrenceId));
 						return ;
 					}
 					else
 					{
-						if ((tmpType==StockManagementType.DocumentDefinition))
+						if ((inType==StockManagementType.DocumentDefinition))
 						{
 							tmpManagerOperation.DerivationOperation=null;
 							
-							tmpManagerOperation.DefinitionDocument=(DesignDocument)(DocumentsHost.FindDocument(tmpStockDocumentId));
+							tmpManagerOperation.DefinitionDocument=(DesignDocument)(DocumentsHost.FindDocument(inStockDocumentId));
 							return ;
 						}
 						else
@@ -1310,17 +1053,17 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 							
 							tmpManagerOperation.DefinitionDocument=null;
 							
-							tmpManagerOperation.ManualName=SmartTextConverter.FromAutomating(tmpStockName, tmpDocument);
+							tmpManagerOperation.ManualName=SmartTextConverter.FromAutomating(inStockName, tmpDocument);
 							
-							tmpManagerOperation.ManualDescription=SmartTextConverter.FromAutomating(tmpStockDescription, tmpDocument);
+							tmpManagerOperation.ManualDescription=SmartTextConverter.FromAutomating(inStockDescription, tmpDocument);
 							
-							tmpManagerOperation.ManualPartNumber=SmartTextConverter.FromAutomating(tmpStockPartNumber, tmpDocument);
+							tmpManagerOperation.ManualPartNumber=SmartTextConverter.FromAutomating(inStockPartNumber, tmpDocument);
 							
-							tmpManagerOperation.ManualMajorRevision=SmartTextConverter.FromAutomating(tmpStockMajorRevision, tmpDocument);
+							tmpManagerOperation.ManualMajorRevision=SmartTextConverter.FromAutomating(inStockMajorRevision, tmpDocument);
 							
 							// Only this variant writes the dimensions. SetStockManagement leaves
 							// any earlier dimensions in place.
-							tmpManagerOperation.ManualDimensions=SmartTextConverter.FromAutomating(tmpStockDimensions, tmpDocument);
+							tmpManagerOperation.ManualDimensions=SmartTextConverter.FromAutomating(inStockDimensions, tmpDocument);
 						}
 						
 					}
