@@ -5,7 +5,6 @@ using ZalsaNia.Cad.Design.DB.Materials.Documents;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.Automating.Host.Exceptions;
-using ZalsaNia.Kernel.TX.Documents;
 
 namespace ZalsaNia.Cad.Design.Automating.Host
 {
@@ -28,7 +27,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     {
       // The derived check only applies when the document is a part; any other document type yields
       // false rather than an exception.
-      return DocumentsHost.FindDocument(inDocumentId) is PartDocument lDoc && ((DesignDocument) lDoc).DerivationOperation != null;
+      return DocumentsHost.FindDocument(inDocumentId) is PartDocument lDoc && lDoc.DerivationOperation != null;
     }
 
     /// <summary>
@@ -41,7 +40,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       MaterialDocument lMaterialDocument = ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).MaterialManagementOperation.MaterialDocument;
       // A part with no material maps to DocumentId.Empty instead of a null id.
       if (lMaterialDocument != null)
-        return DocumentsHost.MakeDocumentId((IDocument) lMaterialDocument);
+        return DocumentsHost.MakeDocumentId(lMaterialDocument);
       else
         return DocumentId.Empty;
     }
@@ -76,7 +75,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         lDoc.MaterialManagementOperation.MaterialDocument = lMaterial;
       }
       else
-        lDoc.MaterialManagementOperation.MaterialDocument = (MaterialDocument) null;
+        lDoc.MaterialManagementOperation.MaterialDocument = null;
     }
 
     /// <summary>
@@ -86,7 +85,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     {
       CoatingDocument lCoatingDocument = ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).MaterialManagementOperation.CoatingDocument;
       if (lCoatingDocument != null)
-        return DocumentsHost.MakeDocumentId((IDocument) lCoatingDocument);
+        return DocumentsHost.MakeDocumentId(lCoatingDocument);
       else
         return DocumentId.Empty;
     }
@@ -119,7 +118,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         lDoc.MaterialManagementOperation.CoatingDocument = lCoating;
       }
       else
-        lDoc.MaterialManagementOperation.CoatingDocument = (CoatingDocument) null;
+        lDoc.MaterialManagementOperation.CoatingDocument = null;
     }
 
     /// <summary>
@@ -129,7 +128,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     {
       FinishingDocument lFinishingDocument = ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).MaterialManagementOperation.FinishingDocument;
       if (lFinishingDocument != null)
-        return DocumentsHost.MakeDocumentId((IDocument) lFinishingDocument);
+        return DocumentsHost.MakeDocumentId(lFinishingDocument);
       else
         return DocumentId.Empty;
     }
@@ -162,18 +161,18 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         lDoc.MaterialManagementOperation.FinishingDocument = lFinishing;
       }
       else
-        lDoc.MaterialManagementOperation.FinishingDocument = (FinishingDocument) null;
+        lDoc.MaterialManagementOperation.FinishingDocument = null;
     }
 
     public void GetEnclosingBoxManagement(DocumentId inDocumentId, out EnclosingBoxManagementType outType, out SmartFrame3D outAlignmentFrame, out SmartFrame3D outBoxFrame, out SmartReal outBoxXSize, out SmartReal outBoxYSize, out SmartReal outBoxZSize)
     {
       // All out values start as null, and only those that belong to the reported type are filled
       // in below.
-      outAlignmentFrame = (SmartFrame3D) null;
-      outBoxFrame = (SmartFrame3D) null;
-      outBoxXSize = (SmartReal) null;
-      outBoxYSize = (SmartReal) null;
-      outBoxZSize = (SmartReal) null;
+      outAlignmentFrame = null;
+      outBoxFrame = null;
+      outBoxXSize = null;
+      outBoxYSize = null;
+      outBoxZSize = null;
       PartEnclosingBoxManagementOperation lOperation = ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingBoxManagementOperation;
       // A missing operation or one with management off is reported as unmanaged, leaving all
       // frames and sizes null.
@@ -210,7 +209,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     {
       // This returns the id of the box frame element held by the part, whatever the current box
       // management type is.
-      return ElementsHost.MakeElementId((Kernel.DB.Elements.Element) ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingBoxFrameEntity);
+      return ElementsHost.MakeElementId(((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingBoxFrameEntity);
     }
 
     public void GetEnclosingBoxParameters(DocumentId inDocumentId, out ElementId outBoxXSize, out ElementId outBoxYSize, out ElementId outBoxZSize)
@@ -218,9 +217,9 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       PartDocument lDoc = (PartDocument) DocumentsHost.FindDocument(inDocumentId);
       // The three size parameters are returned as element ids, which is different from the
       // SmartReal values returned by GetEnclosingBoxManagement.
-      outBoxXSize = ElementsHost.MakeElementId((Kernel.DB.Elements.Element) lDoc.EnclosingBoxXSizeParameterEntity);
-      outBoxYSize = ElementsHost.MakeElementId((Kernel.DB.Elements.Element) lDoc.EnclosingBoxYSizeParameterEntity);
-      outBoxZSize = ElementsHost.MakeElementId((Kernel.DB.Elements.Element) lDoc.EnclosingBoxZSizeParameterEntity);
+      outBoxXSize = ElementsHost.MakeElementId(lDoc.EnclosingBoxXSizeParameterEntity);
+      outBoxYSize = ElementsHost.MakeElementId(lDoc.EnclosingBoxYSizeParameterEntity);
+      outBoxZSize = ElementsHost.MakeElementId(lDoc.EnclosingBoxZSizeParameterEntity);
     }
 
     public void SetEnclosingBoxManagement(DocumentId inDocumentId, EnclosingBoxManagementType inType, SmartFrame3D inAlignmentFrame, SmartFrame3D inBoxFrame, SmartReal inBoxXSize, SmartReal inBoxYSize, SmartReal inBoxZSize)
@@ -231,7 +230,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         Journaling.WriteArgument("inDocumentId", inDocumentId);
         // The enum type is passed explicitly so the journal can record the argument as an
         // enumeration value.
-        Journaling.WriteArgument("inType", typeof (EnclosingBoxManagementType), (object) inType);
+        Journaling.WriteArgument("inType", typeof (EnclosingBoxManagementType), inType);
         Journaling.WriteArgument("inAlignmentFrame", inAlignmentFrame);
         Journaling.WriteArgument("inBoxFrame", inBoxFrame);
         Journaling.WriteArgument("inBoxXSize", inBoxXSize);
@@ -256,7 +255,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
           lOperation.AlignmentBoxFrame = SmartFrame3DConverter.FromAutomating(inAlignmentFrame);
         }
         else
-          lOperation.AlignmentBoxFrame = (Kernel.DB.D3.Frames.SmartFrame) null;
+          lOperation.AlignmentBoxFrame = null;
         // Manual frame and sizes are stored only for the manual type and cleared otherwise,
         // keeping the stored state consistent with the chosen type.
         if (inType == EnclosingBoxManagementType.Manual)
@@ -264,16 +263,16 @@ namespace ZalsaNia.Cad.Design.Automating.Host
           lOperation.ManualBoxFrame = SmartFrame3DConverter.FromAutomating(inBoxFrame);
           // The document is passed along with each size so the converted parameter is built in the
           // context of this part.
-          lOperation.ManualBoxXSize = SmartRealConverter.FromAutomating(inBoxXSize, (Kernel.DB.Documents.Document) lDocument);
-          lOperation.ManualBoxYSize = SmartRealConverter.FromAutomating(inBoxYSize, (Kernel.DB.Documents.Document) lDocument);
-          lOperation.ManualBoxZSize = SmartRealConverter.FromAutomating(inBoxZSize, (Kernel.DB.Documents.Document) lDocument);
+          lOperation.ManualBoxXSize = SmartRealConverter.FromAutomating(inBoxXSize, lDocument);
+          lOperation.ManualBoxYSize = SmartRealConverter.FromAutomating(inBoxYSize, lDocument);
+          lOperation.ManualBoxZSize = SmartRealConverter.FromAutomating(inBoxZSize, lDocument);
         }
         else
         {
-          lOperation.ManualBoxFrame = (Kernel.DB.D3.Frames.SmartFrame) null;
-          lOperation.ManualBoxXSize = (Kernel.DB.Parameters.SmartReal) null;
-          lOperation.ManualBoxYSize = (Kernel.DB.Parameters.SmartReal) null;
-          lOperation.ManualBoxZSize = (Kernel.DB.Parameters.SmartReal) null;
+          lOperation.ManualBoxFrame = null;
+          lOperation.ManualBoxXSize = null;
+          lOperation.ManualBoxYSize = null;
+          lOperation.ManualBoxZSize = null;
         }
       }
     }
@@ -282,10 +281,10 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     {
       // Every out value starts as null, so callers get null for whatever the reported type does
       // not use; for example, the automatic type fills only the axis.
-      outCylinderAxis = (SmartAxis3D) null;
-      outCenteringPoint = (SmartPoint3D) null;
-      outCylinderDiameter = (SmartReal) null;
-      outCylinderLength = (SmartReal) null;
+      outCylinderAxis = null;
+      outCenteringPoint = null;
+      outCylinderDiameter = null;
+      outCylinderLength = null;
       PartEnclosingCylinderManagementOperation lOperation = ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingCylinderManagementOperation;
       // A missing operation is reported as unmanaged, the same as one whose management is switched
       // off.
@@ -315,19 +314,19 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 
     public ElementId GetEnclosingCylinderAxis(DocumentId inDocumentId)
     {
-      return ElementsHost.MakeElementId((Kernel.DB.Elements.Element) ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingCylinderAxisEntity);
+      return ElementsHost.MakeElementId(((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingCylinderAxisEntity);
     }
 
     public ElementId GetEnclosingCylinderCenterPoint(DocumentId inDocumentId)
     {
-      return ElementsHost.MakeElementId((Kernel.DB.Elements.Element) ((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingCylinderCenterPointEntity);
+      return ElementsHost.MakeElementId(((PartDocument) DocumentsHost.FindDocument(inDocumentId)).EnclosingCylinderCenterPointEntity);
     }
 
     public void GetEnclosingCylinderParameters(DocumentId inDocumentId, out ElementId outCylinderDiameter, out ElementId outCylinderLength)
     {
       PartDocument lDoc = (PartDocument) DocumentsHost.FindDocument(inDocumentId);
-      outCylinderDiameter = ElementsHost.MakeElementId((Kernel.DB.Elements.Element) lDoc.EnclosingCylinderDiameterParameterEntity);
-      outCylinderLength = ElementsHost.MakeElementId((Kernel.DB.Elements.Element) lDoc.EnclosingCylinderLengthParameterEntity);
+      outCylinderDiameter = ElementsHost.MakeElementId(lDoc.EnclosingCylinderDiameterParameterEntity);
+      outCylinderLength = ElementsHost.MakeElementId(lDoc.EnclosingCylinderLengthParameterEntity);
     }
 
     public void SetEnclosingCylinderManagement(DocumentId inDocumentId, EnclosingCylinderManagementType inType, SmartAxis3D inCylinderAxis, SmartPoint3D inCenteringPoint, SmartReal inCylinderDiameter, SmartReal inCylinderLength)
@@ -338,7 +337,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         Journaling.WriteArgument("inDocumentId", inDocumentId);
         // The enum type is passed explicitly so the journal can record the argument as an
         // enumeration value.
-        Journaling.WriteArgument("inType", typeof (EnclosingCylinderManagementType), (object) inType);
+        Journaling.WriteArgument("inType", typeof (EnclosingCylinderManagementType), inType);
         Journaling.WriteArgument("inCylinderAxis", inCylinderAxis);
         Journaling.WriteArgument("inCenteringPoint", inCenteringPoint);
         Journaling.WriteArgument("inCylinderDiameter", inCylinderDiameter);
@@ -363,16 +362,16 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         if (inType == EnclosingCylinderManagementType.Manual)
         {
           lOperation.ManualCenter = SmartPoint3DConverter.FromAutomating(inCenteringPoint);
-          lOperation.ManualDiameter = SmartRealConverter.FromAutomating(inCylinderDiameter, (Kernel.DB.Documents.Document) lDocument);
-          lOperation.ManualLength = SmartRealConverter.FromAutomating(inCylinderLength, (Kernel.DB.Documents.Document) lDocument);
+          lOperation.ManualDiameter = SmartRealConverter.FromAutomating(inCylinderDiameter, lDocument);
+          lOperation.ManualLength = SmartRealConverter.FromAutomating(inCylinderLength, lDocument);
         }
         else
         {
           // Non-manual types clear the manual centre and sizes, so a later read cannot return
           // values left over from a previous manual setting.
-          lOperation.ManualCenter = (Kernel.DB.D3.Points.SmartPoint) null;
-          lOperation.ManualDiameter = (Kernel.DB.Parameters.SmartReal) null;
-          lOperation.ManualLength = (Kernel.DB.Parameters.SmartReal) null;
+          lOperation.ManualCenter = null;
+          lOperation.ManualDiameter = null;
+          lOperation.ManualLength = null;
         }
       }
     }
