@@ -35,8 +35,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       foreach ( IPdmPropertyDefinition property in propertyList )
       {
         SX.Gun p = property.Id;
-        PropertyDefinition pd = new PropertyDefinition( p.Domain, p.Name );
-        result.Add( pd );
+        result.Add( new PropertyDefinition( p.Domain, p.Name ) );
       }
 
       return result;
@@ -153,8 +152,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       // Column indexes are zero-based positions in ColumnDefinitions; out-of-range values surface
       // as the collection's own exception.
       BomColumnDescriptor columnDescriptor = document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ];
-      bool isVisible = columnDescriptor.IsVisible;
-      return isVisible;
+      return columnDescriptor.IsVisible;
     }
 
     public PropertyDefinition GetColumnPropertyDefinition( DocumentId inDocumentId, int inColumnIx )
@@ -167,16 +165,14 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     public string GetColumnTitle( DocumentId inDocumentId, int inColumnIx )
     {
       BomDocument document = ( BomDocument )DocumentsHost.FindDocument( inDocumentId );
-      string title = document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ].ColumnTitleToDisplay;
-      return title;
+      return document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ].ColumnTitleToDisplay;
     }
 
     public bool IsColumnTitleForced( DocumentId inDocumentId, int inColumnIx )
     {
       BomDocument document = ( BomDocument )DocumentsHost.FindDocument( inDocumentId );
       // A null ForcedColumnTitle means not forced; an empty string still counts as forced.
-      bool forced = ( document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ].ForcedColumnTitle != null );
-      return forced;
+      return ( document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ].ForcedColumnTitle != null );
     }
 
     public void ForceColumnTitle( DocumentId inDocumentId, int inColumnIx, string inTitle )
@@ -226,8 +222,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
     public bool IsRowActive( DocumentId inDocumentId, int inRowId )
     {
       BomDocument document = ( BomDocument )DocumentsHost.FindDocument( inDocumentId );
-      bool isActive = document.BomEntity.IsGroupActive( inRowId );
-      return isActive;
+      return document.BomEntity.IsGroupActive( inRowId );
     }
 
     public void ActivateRow( DocumentId inDocumentId, int inRowId )
@@ -288,9 +283,9 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       Kernel.SX.Collections.IntList zalsaNiaList = document.BomEntity.GetGroupChildGroupIds( inRowId );
 
       List<int> result = new List<int>( zalsaNiaList.Count );
-      foreach ( int elementId in zalsaNiaList )
+      foreach ( int rowId in zalsaNiaList )
       {
-        result.Add( elementId );
+        result.Add( rowId );
       }
 
       return result;
@@ -302,9 +297,9 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       SX.Collections.Generic.List<IBomNodeEntity> zalsaNiaList = document.BomEntity.GetGroupNodeEntities( inRowId );
 
       List<ElementId> result = new List<ElementId>( zalsaNiaList.Count );
-      foreach ( IBomNodeEntity elementId in zalsaNiaList )
+      foreach ( IBomNodeEntity nodeEntity in zalsaNiaList )
       {
-        result.Add( ElementsHost.MakeElementId( elementId.Entity ) );
+        result.Add( ElementsHost.MakeElementId( nodeEntity.Entity ) );
       }
 
       return result;
@@ -348,8 +343,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
       BomColumnDescriptor descriptor = document.BomDefinitionEntity.ColumnDefinitions[ inColumnIx ];
       ZalsaNia.Kernel.TX.Properties.Property forcedValue;
       // Only the found flag is returned; the forced value itself is not used here.
-      bool result = document.BomEntity.GetForcedValue( inRowId, descriptor.PropertyId, out forcedValue );
-      return result;
+      return document.BomEntity.GetForcedValue( inRowId, descriptor.PropertyId, out forcedValue );
     }
 
     public void ForceCell( DocumentId inDocumentId, int inRowId, int inColumnIx, Property inForcedProperty )
