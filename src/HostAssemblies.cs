@@ -187,8 +187,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 							  null);
  
 			
-			BomRoot outRoot = new BomRoot(columnHeaders, rows);
-			return outRoot;
+			return new BomRoot(columnHeaders, rows);
 		}        
 
 		[Obsolete("Since v7.12, access to BOM is done using IBoms interface.")]
@@ -376,7 +375,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 
 			AssemblyDocument assemblyDoc = (AssemblyDocument)FindDocument(inDocumentId);
 
-			// Positining
+			// Positioning
 			ConstrainedPositioningOperation positioning;
 
 			// An empty positioning id creates a new positioning for this single inclusion. An id
@@ -417,7 +416,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 				// Make driver smart family
 				SmartFamily driverSmartFamily = new DependenceBasicSmartFamily(null, familyDefinition);
 
-				// Make optinonal instance code
+				// Make optional instance code
 				SmartCode instanceCode = null;
 
 				if (inCode != null)
@@ -532,7 +531,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// Make driver smart family
 			SmartFamily driverSmartFamily = new DependenceBasicSmartFamily(null, familyDocument);
 
-			// Make optinonal instance code
+			// Make optional instance code
 			SmartCode instanceCode = null;
 
 			if (inCode != null)
@@ -608,7 +607,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 			// Make driver smart family
 			SmartFamily driverSmartFamily = new DependenceBasicSmartFamily(null, familyDocument);
 
-			// Make optinonal instance code
+			// Make optional instance code
 			SmartCode instanceCode = null;
 
 			if (inCode != null)
@@ -621,7 +620,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
 
 			// Make instance maker
 
-			DesignDocument projectDocument = null;;
+			DesignDocument projectDocument = null;
 			InstanceMaker instanceMaker = inclusion.InstanceMaker;
 
 			// Inclusions that have no instance maker get a new one. An existing maker is updated
