@@ -29,7 +29,6 @@ using ZalsaNia.Cad.Design.DB.Simulations.Tasks;
 using ZalsaNia.Kernel.Automating;
 using ZalsaNia.Kernel.Automating.Host;
 using ZalsaNia.Kernel.Automating.Host.Exceptions;
-using ELE = ZalsaNia.Kernel.DB.Elements;
 
 namespace ZalsaNia.Cad.Design.Automating.Host
 {
@@ -62,7 +61,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
             {
                 if (entity is TaskDefinitionEntity)
                 {
-                    result.Add(ElementsHost.MakeElementId(entity as TaskDefinitionEntity));
+                    result.Add(ElementsHost.MakeElementId(entity));
                 }
             }
             return result;
@@ -1066,7 +1065,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
             {
                 if (entity is ScenarioEntity)
                 {
-                    result.Add(ElementsHost.MakeElementId(entity as ScenarioEntity));
+                    result.Add(ElementsHost.MakeElementId(entity));
                 }
             }
             return result;
@@ -1205,7 +1204,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
             {
                 if (entity is SimulationEntity)
                 {
-                    result.Add(ElementsHost.MakeElementId(entity as SimulationEntity));
+                    result.Add(ElementsHost.MakeElementId(entity));
                 }
             }
             return result;
