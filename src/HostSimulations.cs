@@ -1230,7 +1230,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
         /// Sets the current simulation
         /// </summary>
         /// <param name="inDocumentId">document id of kinematic system</param>
-        /// <param name="inSimulationId">elment id of the simulation to make current</param>
+        /// <param name="inSimulationId">element id of the simulation to make current</param>
         public void SetCurrentSimulation(DocumentId inDocumentId, ElementId inSimulationId)
         {
             // This path does no licence check. It still journals, and it checks modifying before

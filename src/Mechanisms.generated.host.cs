@@ -136,7 +136,7 @@ namespace ZalsaNia.Cad.Design.Automating.Host
             return ElementsHost.MakeElementId(lDocument.GroundRigidGroupEntity);
         }
 
-        /// <summary> Creates a rigid group entity in an assemly document with specified elements as constituents. Their respective rigid group is also corrected and set to this.
+        /// <summary> Creates a rigid group entity in an assembly document with specified elements as constituents. Their respective rigid group is also corrected and set to this.
         /// </summary>
         /// <param name="inDocumentId">Assembly document to add the rigid group to.</param>
         /// <param name="inConstituentIds">Identifiers of the elements to be added to the created rigid group.</param>
